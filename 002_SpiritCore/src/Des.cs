@@ -1,0 +1,77 @@
+namespace Spirit.Core
+{
+    using System;
+    using System.IO;
+    using System.Security.Cryptography;
+    using System.Text;
+
+    /// <summary>
+    /// 加密解密
+    /// </summary>
+    public static class Des
+    {
+        /// <summary>
+        /// 初始化向量
+        /// </summary>
+        private const string Civ = "<base64-iv>";
+
+        /// <summary>
+        /// 密钥
+        /// </summary>
+        private const string Ckey = "<base64-key>";
+
+        /// <summary>
+        /// 加密方法
+        /// </summary>
+        /// <param name="value">需要被加密的参数</param>
+        /// <returns>一个加密后的字符串</returns>
+        public static string EncryptString(string value)
+        {
+            // 使用DES密钥作为密钥
+            // 使用初始化向量（IV）
+            // 构造 DES 对象以加密字符串
+            var denxAes = MCsp.CreateEncryptor(Convert.FromBase64String(Ckey), Convert.FromBase64String(Civ));
+
+            // 写入传输流中的数据
+            var btmp = Encoding.UTF8.GetBytes(value);
+
+            // 加密后的数据流
+            var fileStream = new MemoryStream();
+
+            // 新建一个加密流对象
+            var cryoto = new CryptoStream(fileStream, denxAes, CryptoStreamMode.Write);
+
+            // 将数据写入到加密流的内存中
+            cryoto.Write(btmp, 0, btmp.Length);
+            cryoto.FlushFinalBlock();
+            cryoto.Close();
+
+            return Convert.ToBase64String(fileStream.ToArray());
+        }
+
+        /// <summary>
+        /// 解密方法
+        /// </summary>
+        /// <param name="value">需要解密的字符串</param>
+        /// <returns>一个解密后的字符串</returns>
+        public static string DecryptString(string value)
+        {
+            var dAes = MCsp.CreateDecryptor(Convert.FromBase64String(Ckey), Convert.FromBase64String(Civ));
+
+            // 将传入的Base64字符串解码
+            var btmp = Convert.FromBase64String(value);
+
+            var fileStream = new MemoryStream();
+
+            // 定义解密流
+            var cryoto = new CryptoStream(fileStream, dAes, CryptoStreamMode.Write);
+
+            cryoto.Write(btmp, 0, btmp.Length);
+            cryoto.FlushFinalBlock();
+            cryoto.Close();
+            return Encoding.UTF8.GetString(fileStream.ToArray());
+        }
+
+        private static readonly SymmetricAlgorithm MCsp = new DESCryptoServiceProvider();
+    }
+}

@@ -1,0 +1,141 @@
+using Spirit.BLL;
+using Spirit.DAL;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using TwainDotNet.TwainNative;
+
+namespace Spirit.UI.Code
+{
+    public class General
+    {
+        public static string ServerIP = "203.0.113.10:8003";
+        /// <summary>
+        /// Built once when the class initializes; changing ServerIP later leaves this URL
+        /// unchanged.
+        /// </summary>
+        public static string SportFileUploadServerUrl = string.Format("http://{0}/FileUpload.asmx", ServerIP);
+        /// <summary>
+        /// Shared by the whole process; importData and checkPath are structs, so they start as
+        /// default values, never null.
+        /// </summary>
+        public static List<Teacher> TeaList;
+        public static TeacherJion TeacherJions;
+        public static List<Nametest> TestList;
+        public static NameTestList NameTestList;
+        public static TempList TempList;
+        public static List<Temp> Temp;
+        public static importData importData;
+        public static checkPath checkPath;
+        /// <summary>
+        /// 初始化用户数据
+        /// </summary>
+        public static void InitialPersonList()
+        {
+        }
+
+        /// <summary>
+        /// 以输入json格式流的方式提交数据
+        /// </summary>
+        /// <param name="Url"></param>
+        /// <param name="Jsonparam"></param>
+        /// <returns></returns>
+        public static string WebResponseJson(string Url, string Jsonparam)
+        {
+            string retString = "";
+            // Failures never throw: the outer catch covers a bad Url or null Jsonparam, the inner
+            // one the request and response.
+            try
+            {
+                HttpWebRequest hwr = (HttpWebRequest)HttpWebRequest.Create(Url);
+                hwr.Method = "POST";
+                hwr.ContentType = "application/x-www-form-urlencoded";
+                Encoding encoding = Encoding.ASCII;
+                // Encoding.ASCII turns each non-ASCII character into '?', so the byte count equals
+                // the character count.
+                byte[] postdata = encoding.GetBytes(Jsonparam);
+                hwr.ContentLength = postdata.Length;
+                try
+                {
+                    using (Stream newStream = hwr.GetRequestStream())
+                    {
+                        newStream.Write(postdata, 0, postdata.Length);
+                    }
+
+                    using (WebResponse response = hwr.GetResponse())
+                    {
+                        Stream stream = response.GetResponseStream();
+                        // Replies are decoded as UTF-8.
+                        StreamReader sr = new StreamReader(stream, System.Text.Encoding.UTF8);
+                        StringBuilder sb = new StringBuilder();
+                        sb.Append(sr.ReadToEnd());
+                        retString = sb.ToString();
+                    }
+                }
+                catch (System.Exception e)
+                {
+                    // Callers can tell an error from a reply only by this prefix on the returned
+                    // text.
+                    retString = "错误：" + e.Message;
+                }
+            }
+            catch (System.Exception e)
+            {
+                retString = "错误：" + e.Message;
+            }
+            return retString;
+        }
+
+        /// <summary>
+        /// 泛型集合转换为DataTable
+        /// </summary>
+        /// <typeparam name="TEntity">对象类型</typeparam>
+        /// <param name="entities">泛型集合</param>
+        public static DataTable List2DataTable<TEntity>(List<TEntity> entities)
+        {
+            if (entities == null)
+            {
+                throw new ArgumentNullException("转换的集合为空");
+            }
+
+            Type entityType = typeof(TEntity);
+            // Public instance properties only; each becomes a column with the same name and type.
+            PropertyInfo[] entityProperties = entityType.GetProperties();
+            DataTable dt = new DataTable(entityType.Name);
+            foreach (PropertyInfo propertyInfo in entityProperties)
+            {
+                dt.Columns.Add(new DataColumn(propertyInfo.Name) { DataType = propertyInfo.PropertyType });
+            }
+
+
+            // An empty list gives a table with columns and no rows.
+            foreach (TEntity entity in entities)
+            {
+                DataRow dr = dt.NewRow();
+                foreach (PropertyInfo propertyInfo in entityProperties)
+                {
+                    dr[propertyInfo.Name] = propertyInfo.GetValue(entity, null);
+                }
+                dt.Rows.Add(dr);
+            }
+            return dt;
+        }
+
+        //去除dataTable重复的行
+        public static DataTable Distinct(DataTable dt, string[] filedNames)
+        {
+            DataView dv = dt.DefaultView;
+            // Uses DefaultView, so any RowFilter set on dt applies; keeps only the named columns,
+            // one row per distinct combination.
+            DataTable dt1 = dv.ToTable("Dist", true, filedNames);
+            return dt1;
+        }
+    }
+}
