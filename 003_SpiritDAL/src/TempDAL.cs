@@ -25,8 +25,8 @@ namespace Spirit.DAL
             p.Add("@mo", maxObjectLength);
             p.Add("@mn", maxNumLength);
             p.Add("@name", name);
-            p.Add("@length", count);
-            p.Add("@count", length);
+            p.Add("@length", length);
+            p.Add("@count", count);
             p.Add("@pt", pageType);
             p.Add("@oil", oil);
             p.Add("@sc", scoreCount);

@@ -1,4 +1,4 @@
-using Spirit.UI.Code.General;
+using static Spirit.UI.Code.General;
 using StyledForms;
 using System;
 using System.Windows.Forms;

@@ -11,7 +11,7 @@ namespace Spirit.Core.Control
     {
 
 
-        public void Add(string type, Color color, float width, SolidBrush brush, bool fill, bool autoResizeable, bool canDoubleClick, bool isDrawOnImage, bool isRead)
+        public void Add(string type, Color color, float width, SolidBrush brush, bool fill = false, bool autoResizeable = false, bool canDoubleClick = false, bool isDrawOnImage = false, bool isRead = false)
         {
             DrawParameter temp = new DrawParameter();
             temp.Type = type;

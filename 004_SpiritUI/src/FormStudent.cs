@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Spirit.UI
+{
+    public partial class FormStudent : Form
+    {
+        public FormStudent()
+        {
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Spirit.Core;
+using Spirit.Core.Control;
+using Xunit;
+
+namespace Spirit.Tests
+{
+    public class CoreTests
+    {
+        [Fact]
+        public void HexCodecRoundTripsAndRejectsBadInput()
+        {
+            Assert.Equal("0aff", HexCodec.encode(new byte[] { 0x0A, 0xFF }));
+            Assert.Equal(new byte[] { 0x1F, 0xAB }, HexCodec.decode("1Fab"));
+            Assert.Equal("AB", HexCodec.HexStringToAscString(HexCodec.AscStringToHexString("AB")));
+            Assert.Throws<ArgumentException>(() => HexCodec.decode("abc"));
+            Assert.Throws<ArgumentException>(() => HexCodec.decode("zz"));
+        }
+
+        [Fact]
+        public void GetScoresJoinsEachGroupsDigits()
+        {
+            var result = new Result { ScoreSet = "0-3-1|0-3-2|0-3-3|" };
+            foreach (var v in new[] { "0", "4", "", "", "", "", "1", "", "2" })
+                result.Score.Add("s" + result.Score.Count, v);
+            // 前导0去掉、末尾空白去掉；全空为0；中间空白为#
+            Assert.Equal(new[] { "4", "0", "#" }, result.GetScores());
+            Assert.Null(new Result().GetScores());
+        }
+
+        [Fact]
+        public void PageAndPaperCountTheirQuestions()
+        {
+            var a1 = new Page { Name = "A1", OptionLength = "4|4|4|", ScoreOptionLength = "0-2-1|0-2-1|0-3-2|" };
+            var a2 = new Page { Name = "A2", OptionLength = "4|" };
+            Assert.Equal(3, a1.ObjectiveLength);
+            Assert.Equal(2, a1.ScoreGroupCount);
+            Assert.Equal(3, a1.ScoreLength);
+            Assert.Equal(0, a2.ScoreGroupCount);
+            Assert.Equal(0, a2.ScoreLength);
+
+            var paper = new Paper { PageCount = 2 };
+            paper.Pages.Add("A1", a1);
+            paper.Pages.Add("A2", a2);
+            paper.Pages.Add("B1", new Page { Name = "B1", ScoreOptionLength = "0-1-1|" });
+            Assert.True(paper.IsAb);
+            Assert.Equal(2, paper.TemplateA.Count);
+            Assert.Single(paper.TemplateB);
+            Assert.Equal(2, paper.ScoreGroupCount);
+        }
+
+        [Fact]
+        public void GraphCollectionFindsGraphsAndMouseStatus()
+        {
+            var graphs = new GraphCollection();
+            var types = new PaintBox().GraphTypes;
+            Graph obj = types.CreateGraphByType("Object");
+            obj.RectangleF = new RectangleF(10, 10, 50, 30);
+            Graph black = types.CreateGraphByType("Black");
+            black.RectangleF = new RectangleF(100, 100, 10, 10);
+            graphs.Add(obj);
+            graphs.Add(black);
+            Assert.Same(obj, Assert.Single(graphs.GetGraphsByType("Object")));
+            Assert.Same(black, Assert.Single(graphs.GetIsDrawOnImage()));
+            Assert.Empty(graphs.Selected);
+
+            MouseMoveStatus status;
+            Assert.Same(obj, graphs.GetStatus(Mouse(70, 50), 2, out status)[0]);
+            Assert.Equal(MouseMoveStatus.Dragging, status);
+            Assert.Null(graphs.GetStatus(Mouse(5, 5), 1, out status));
+            Assert.Equal(MouseMoveStatus.Drawing, status);
+            obj.Selected = true;
+            graphs.GetStatus(Mouse(60, 40), 1, out status);
+            Assert.Equal(MouseMoveStatus.Adjusting, status);
+            Assert.True(graphs.Remove(obj));
+            Assert.Empty(graphs.GetGraphsByType("Object"));
+        }
+
+        [Fact]
+        public void PaintBoxDrawsSelectsMovesResizesAndNudgesRegions()
+        {
+            var box = new Box { GraphType = "Object", ZoomScale = 2 };
+            box.Drag(20, 20, 120, 80);
+            Graph graph = Assert.Single(box.Graphs.Values);
+            Assert.Equal(new RectangleF(10, 10, 50, 30), graph.RectangleF);
+
+            box.GraphType = null;
+            box.ZoomScale = 1;
+            box.ClickAt(30, 20);
+            Assert.True(graph.Selected);
+            box.Drag(35, 25, 45, 35);
+            Assert.Equal(new RectangleF(20, 20, 50, 30), graph.RectangleF);
+            box.Drag(70, 50, 90, 60);
+            Assert.Equal(new RectangleF(20, 20, 70, 40), graph.RectangleF);
+
+            box.KeyAdjusting(new KeyEventArgs(Keys.Right));
+            box.KeyAdjusting(new KeyEventArgs(Keys.Up));
+            box.KeyAdjusting(new KeyEventArgs(Keys.Add));
+            Assert.Equal(new RectangleF(20.5f, 18.5f, 71, 41), graph.RectangleF);
+
+            box.ClickAt(300, 300);
+            Assert.False(graph.Selected);
+        }
+
+        private static MouseEventArgs Mouse(int x, int y)
+        {
+            return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+        }
+
+        private class Box : PaintBox
+        {
+            public void Drag(int x1, int y1, int x2, int y2)
+            {
+                OnMouseDown(Mouse(x1, y1));
+                OnMouseMove(Mouse(x2, y2));
+                OnMouseUp(Mouse(x2, y2));
+            }
+
+            // WinForms raises MouseClick before MouseUp.
+            public void ClickAt(int x, int y)
+            {
+                OnMouseDown(Mouse(x, y));
+                OnMouseClick(Mouse(x, y));
+                OnMouseUp(Mouse(x, y));
+            }
+        }
+    }
+}
