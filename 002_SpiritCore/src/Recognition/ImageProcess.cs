@@ -224,10 +224,10 @@ namespace Spirit.Core.Recognition
                 }
             }
 
-            // Maps the found positions onto the anchors stored in the template; each anchor must
+            // Maps the anchors stored in the template onto the found positions; each anchor must
             // have been set beforehand, for example by FindCenter.
             PointF[] pts = new PointF[] { locations[0].Anchor, locations[1].Anchor, locations[2].Anchor };
-            Mat mat = CvInvoke.GetAffineTransform(anchors, pts);
+            Mat mat = CvInvoke.GetAffineTransform(pts, anchors);
             // InverseMap treats the matrix as target-to-source, and the empty size keeps the page
             // size; uncovered pixels become white (255).
             CvInvoke.WarpAffine(src, src, mat, new Size(), Emgu.CV.CvEnum.Inter.Linear, Emgu.CV.CvEnum.Warp.InverseMap, Emgu.CV.CvEnum.BorderType.Constant, new MCvScalar(255));
