@@ -13,12 +13,12 @@ namespace Spirit.Core
         /// <summary>
         /// 初始化向量
         /// </summary>
-        private const string Civ = "<base64-iv>";
+        private const string Civ = "Bu5msLMeEWA=";
 
         /// <summary>
         /// 密钥
         /// </summary>
-        private const string Ckey = "<base64-key>";
+        private const string Ckey = "Jso9gqnOHis=";
 
         /// <summary>
         /// 加密方法

@@ -321,9 +321,9 @@ namespace Spirit.Core
         private readonly Dictionary<string, Page> pages = new Dictionary<string, Page>();
 
         /// <summary>
-        /// Each entry is comma-separated: the first field is the start number, the second is the
-        /// end number, and the fifth is the type. For example, "1,3,x,y,单选" maps keys "1", "2" and
-        /// "3" to true. Overlapping ranges throw on a duplicate key.
+        /// Each entry is comma-separated as SettingsSave writes it: start number, end number,
+        /// type, child subject, full score, part score. For example, "1,3,单选,,2,0" maps keys "1",
+        /// "2" and "3" to true. Overlapping ranges throw on a duplicate key.
         /// </summary>
         private static Dictionary<string, bool> EffectiveItem(string[] src)
         {
@@ -335,7 +335,7 @@ namespace Spirit.Core
                     string[] itemAttr = item.Split(',');
                     int numberStart = Convert.ToInt32(itemAttr[0]);
                     int numberEnd = Convert.ToInt32(itemAttr[1]);
-                    bool isSingle = itemAttr[4] == "单选";
+                    bool isSingle = itemAttr[2] == "单选";
                     for (int i = numberStart; i <= numberEnd; i++)
                     {
                         obj.Add(i.ToString(), isSingle);

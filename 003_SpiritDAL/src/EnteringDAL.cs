@@ -629,9 +629,9 @@ namespace Spirit.DAL
         /// <param name="id"></param>
         /// <param name="result"></param>
         /// <returns></returns>
-        public int ComputeResultReSave2(string gid, string sid, string cid, string id, Dictionary<string, string> result)
+        public int ComputeResultReSave2(string gid, string sid, string cid, string id, Dictionary<string, string> result, string nid)
         {
-            string tableName = string.Format(@"Current_{0}_{1}_{2}", gid, sid, cid);
+            string tableName = string.Format(@"Current_{0}_{1}_{2}_{3}", gid, sid, cid, nid);
             string paramStr = " Checked=1,CheckDate=datetime('now')";
             ParameterCollection pc = new ParameterCollection();
             int index = 0;

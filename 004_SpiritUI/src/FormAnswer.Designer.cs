@@ -21,6 +21,7 @@ namespace Spirit.UI
             this.panelTop = new System.Windows.Forms.Panel();
             this.cbxName = new System.Windows.Forms.ComboBox();
             this.label6 = new System.Windows.Forms.Label();
+            this.btnAnswer = new System.Windows.Forms.Button();
             this.btnScanSettings = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
             this.btnSettings = new System.Windows.Forms.Button();
@@ -50,6 +51,7 @@ namespace Spirit.UI
             // 
             this.panelTop.Controls.Add(this.cbxName);
             this.panelTop.Controls.Add(this.label6);
+            this.panelTop.Controls.Add(this.btnAnswer);
             this.panelTop.Controls.Add(this.btnScanSettings);
             this.panelTop.Controls.Add(this.label4);
             this.panelTop.Controls.Add(this.btnSettings);
@@ -63,7 +65,7 @@ namespace Spirit.UI
             this.panelTop.Location = new System.Drawing.Point(3, 3);
             this.panelTop.Name = "panelTop";
             this.panelTop.Padding = new System.Windows.Forms.Padding(0, 0, 0, 5);
-            this.panelTop.Size = new System.Drawing.Size(903, 55);
+            this.panelTop.Size = new System.Drawing.Size(993, 55);
             this.panelTop.TabIndex = 0;
             // 
             // cbxName
@@ -87,6 +89,20 @@ namespace Spirit.UI
             this.label6.TabIndex = 16;
             this.label6.Text = "选择考试名称";
             // 
+            // btnAnswer
+            // 
+            this.btnAnswer.Image = global::Spirit.UI.Properties.Resources.process_accept;
+            this.btnAnswer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnAnswer.Location = new System.Drawing.Point(897, 12);
+            this.btnAnswer.Name = "btnAnswer";
+            this.btnAnswer.Padding = new System.Windows.Forms.Padding(5, 0, 0, 0);
+            this.btnAnswer.Size = new System.Drawing.Size(85, 25);
+            this.btnAnswer.TabIndex = 18;
+            this.btnAnswer.Text = "扫描标答";
+            this.btnAnswer.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.btnAnswer.UseVisualStyleBackColor = true;
+            this.btnAnswer.Click += new System.EventHandler(this.btnAnswer_Click);
+            // 
             // btnScanSettings
             // 
             this.btnScanSettings.Image = global::Spirit.UI.Properties.Resources.process_accept;
@@ -107,7 +123,7 @@ namespace Spirit.UI
             this.label4.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.label4.Location = new System.Drawing.Point(0, 48);
             this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(903, 2);
+            this.label4.Size = new System.Drawing.Size(993, 2);
             this.label4.TabIndex = 11;
             this.label4.Text = "label4";
             // 
@@ -220,7 +236,7 @@ namespace Spirit.UI
             this.dgvData.RowHeadersDefaultCellStyle = dataGridViewCellStyle1;
             this.dgvData.RowTemplate.Height = 23;
             this.dgvData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.dgvData.Size = new System.Drawing.Size(903, 360);
+            this.dgvData.Size = new System.Drawing.Size(993, 360);
             this.dgvData.TabIndex = 7;
             this.dgvData.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvData_CellEndEdit);
             this.dgvData.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgvData_EditingControlShowing);
@@ -256,7 +272,6 @@ namespace Spirit.UI
             this.ColumnAnswer.FillWeight = 80.17767F;
             this.ColumnAnswer.HeaderText = "标答(A卷)";
             this.ColumnAnswer.Name = "ColumnAnswer";
-            this.ColumnAnswer.Visible = false;
             this.ColumnAnswer.Width = 80;
             // 
             // ColumnAnswer2
@@ -264,7 +279,6 @@ namespace Spirit.UI
             this.ColumnAnswer2.DataPropertyName = "ItemAnswer2";
             this.ColumnAnswer2.HeaderText = "标答(B卷)";
             this.ColumnAnswer2.Name = "ColumnAnswer2";
-            this.ColumnAnswer2.Visible = false;
             this.ColumnAnswer2.Width = 80;
             // 
             // ColumnMaxScore
@@ -272,7 +286,6 @@ namespace Spirit.UI
             this.ColumnMaxScore.DataPropertyName = "ItemMaxScore";
             this.ColumnMaxScore.HeaderText = "满分";
             this.ColumnMaxScore.Name = "ColumnMaxScore";
-            this.ColumnMaxScore.Visible = false;
             this.ColumnMaxScore.Width = 80;
             // 
             // ColumnMinScore
@@ -281,7 +294,6 @@ namespace Spirit.UI
             this.ColumnMinScore.FillWeight = 80.17767F;
             this.ColumnMinScore.HeaderText = "部分分";
             this.ColumnMinScore.Name = "ColumnMinScore";
-            this.ColumnMinScore.Visible = false;
             this.ColumnMinScore.Width = 80;
             // 
             // ColumnPoint
@@ -323,7 +335,7 @@ namespace Spirit.UI
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(909, 421);
+            this.ClientSize = new System.Drawing.Size(999, 421);
             this.Controls.Add(this.dgvData);
             this.Controls.Add(this.panelTop);
             this.Name = "FormAnswer";
@@ -350,6 +362,7 @@ namespace Spirit.UI
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.DataGridView dgvData;
         private System.Windows.Forms.Button btnScanSettings;
+        private System.Windows.Forms.Button btnAnswer;
         private System.Windows.Forms.ComboBox cbxName;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.DataGridViewTextBoxColumn Columnid;

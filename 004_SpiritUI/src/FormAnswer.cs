@@ -103,9 +103,9 @@ namespace Spirit.UI
             {
                 if (item.id == cbxCard.SelectedValue.ToString())
                 {
-                    int maxNumLength = Convert.ToInt32(item.MaxNumLength ?? 0);
-                    int maxObjectLength = Convert.ToInt32(item.MaxObjectLength ?? 0);
-                    int scoreCount = Convert.ToInt32(item.ScoreCount ?? 0);
+                    int maxNumLength = Convert.ToInt32(item.MaxNumLength ?? "0");
+                    int maxObjectLength = Convert.ToInt32(item.MaxObjectLength ?? "0");
+                    int scoreCount = Convert.ToInt32(item.ScoreCount ?? "0");
                     FormSettings frm = new FormSettings(cbxSubject.Text, gradeId, subjectId, cardId, maxNumLength, maxObjectLength, scoreCount, testId);
                     frm.ShowDialog();
                     // Reloads after the dialog closes so the grid shows the questions just set up.

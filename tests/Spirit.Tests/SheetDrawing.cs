@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Drawing;
 using Emgu.CV;
 using Emgu.CV.Structure;
@@ -78,8 +79,8 @@ namespace Spirit.Tests
             {
                 ImageProcess.FindCenter(new Image<Gray, byte>(blank), locations);
             }
-            var paper = new Paper();
-            paper.Pages.Add("A1", new Page { Name = "A1", Graphs = graphs, Size = Size, TestLength = digits, OptionLength = new string('4', questions).Replace("4", "4|") });
+            var paper = new Paper { Length = 1, PageCount = 1 };
+            paper.Pages.Add("A1", new Page { Name = "A1", Graphs = graphs, Size = Size, TestLength = digits, OptionLength = string.Concat(Enumerable.Range(1, questions).Select(i => i + "-4|")) });
             return paper;
         }
 

@@ -1,8 +1,10 @@
-using Spirit.BLL;
+using Newtonsoft.Json;
+using Spirit.Core;
 using Spirit.DAL;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -16,12 +18,16 @@ namespace Spirit.UI.Code
 {
     public class General
     {
-        public static string ServerIP = "203.0.113.10:8003";
+        public static string ServerIP = ConfigurationManager.AppSettings["ServerIP"] ?? "203.0.113.10:8003";
         /// <summary>
         /// Built once when the class initializes; changing ServerIP later leaves this URL
         /// unchanged.
         /// </summary>
         public static string SportFileUploadServerUrl = string.Format("http://{0}/FileUpload.asmx", ServerIP);
+        public static string ScoreServerUrl = string.Format("http://{0}/Score.ashx", ServerIP);
+        public static string LoginServerUrl = string.Format("http://{0}/Login.ashx", ServerIP);
+        public static string NameTestServerUrl = string.Format("http://{0}/NameTest.ashx", ServerIP);
+        public static string TempServerUrl = string.Format("http://{0}/Temp.ashx", ServerIP);
         /// <summary>
         /// Shared by the whole process; importData and checkPath are structs, so they start as
         /// default values, never null.
@@ -39,6 +45,58 @@ namespace Spirit.UI.Code
         /// </summary>
         public static void InitialPersonList()
         {
+            string uid = "{\"uid\":\"" + TeacherJions.content.uid + "\"}";
+            NameTestList = JSON.Parse<NameTestList>(WebResponseJson(NameTestServerUrl, uid));
+            TempList = JSON.Parse<TempList>(WebResponseJson(TempServerUrl, uid));
+
+            TempDAL tempDal = new TempDAL();
+            DataTable dt = tempDal.TempInfo();
+            foreach (Tempinfo item in TempList.content)
+            {
+                // 本地没有的模板才保存
+                if (dt.Rows.Cast<DataRow>().Any(r => r["name"].ToString() == item.name))
+                {
+                    continue;
+                }
+                Paper paper = JsonConvert.DeserializeObject<Paper>(Des.DecryptString(item.context));
+                tempDal.TempAdd(item.name, paper.Length, paper.PageCount, item.context,
+                    paper.TemplateA.Max(x => x.TestLength), paper.TemplateA.Sum(x => x.ObjectiveLength),
+                    string.Concat(paper.TemplateA.Select(x => x.OptionLength)), paper.IsAb ? "AB" : "A", paper.ScoreGroupCount);
+            }
+
+            Temp = new List<Temp>();
+            foreach (DataRow row in tempDal.TempInfo().Rows)
+            {
+                Temp.Add(new Temp
+                {
+                    id = row["id"].ToString(),
+                    Code = row["code"].ToString(),
+                    Name = row["name"].ToString(),
+                    Size = Convert.ToInt32(row["size"]),
+                    Count = row["count"].ToString(),
+                    Context = row["context"].ToString(),
+                    MaxNumLength = row["maxNumLength"].ToString(),
+                    MaxObjectLength = row["maxObjectLength"].ToString(),
+                    ObjectiveItemLength = row["objectiveItemLength"].ToString(),
+                    pageType = row["pageType"].ToString(),
+                    ScoreCount = row["scoreCount"].ToString()
+                });
+            }
+        }
+
+        /// <summary>
+        /// 登录，成功返回空，失败返回提示信息
+        /// </summary>
+        public static string Login(string username, string password)
+        {
+            LoginUser user = new LoginUser { username = username, password = password };
+            string result = WebResponseJson(LoginServerUrl, JSON.Stringify(user));
+            if (result.StartsWith("错误："))
+            {
+                return result;
+            }
+            TeacherJions = JSON.Parse<TeacherJion>(result);
+            return TeacherJions.errorCode == "0" ? "" : TeacherJions.msg;
         }
 
         /// <summary>
