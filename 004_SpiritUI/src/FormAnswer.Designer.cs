@@ -65,7 +65,7 @@ namespace Spirit.UI
             this.panelTop.Location = new System.Drawing.Point(3, 3);
             this.panelTop.Name = "panelTop";
             this.panelTop.Padding = new System.Windows.Forms.Padding(0, 0, 0, 5);
-            this.panelTop.Size = new System.Drawing.Size(993, 55);
+            this.panelTop.Size = new System.Drawing.Size(903, 85);
             this.panelTop.TabIndex = 0;
             // 
             // cbxName
@@ -93,7 +93,7 @@ namespace Spirit.UI
             // 
             this.btnAnswer.Image = global::Spirit.UI.Properties.Resources.process_accept;
             this.btnAnswer.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.btnAnswer.Location = new System.Drawing.Point(897, 12);
+            this.btnAnswer.Location = new System.Drawing.Point(717, 45);
             this.btnAnswer.Name = "btnAnswer";
             this.btnAnswer.Padding = new System.Windows.Forms.Padding(5, 0, 0, 0);
             this.btnAnswer.Size = new System.Drawing.Size(85, 25);
@@ -121,9 +121,9 @@ namespace Spirit.UI
             // 
             this.label4.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.label4.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.label4.Location = new System.Drawing.Point(0, 48);
+            this.label4.Location = new System.Drawing.Point(0, 78);
             this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(993, 2);
+            this.label4.Size = new System.Drawing.Size(903, 2);
             this.label4.TabIndex = 11;
             this.label4.Text = "label4";
             // 
@@ -224,7 +224,7 @@ namespace Spirit.UI
             this.ColumnCount,
             this.ColumnChildSubject});
             this.dgvData.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dgvData.Location = new System.Drawing.Point(3, 58);
+            this.dgvData.Location = new System.Drawing.Point(3, 88);
             this.dgvData.Name = "dgvData";
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
@@ -236,7 +236,7 @@ namespace Spirit.UI
             this.dgvData.RowHeadersDefaultCellStyle = dataGridViewCellStyle1;
             this.dgvData.RowTemplate.Height = 23;
             this.dgvData.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.dgvData.Size = new System.Drawing.Size(993, 360);
+            this.dgvData.Size = new System.Drawing.Size(903, 360);
             this.dgvData.TabIndex = 7;
             this.dgvData.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvData_CellEndEdit);
             this.dgvData.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgvData_EditingControlShowing);
@@ -335,7 +335,7 @@ namespace Spirit.UI
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(999, 421);
+            this.ClientSize = new System.Drawing.Size(909, 451);
             this.Controls.Add(this.dgvData);
             this.Controls.Add(this.panelTop);
             this.Name = "FormAnswer";

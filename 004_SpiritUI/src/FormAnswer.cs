@@ -292,7 +292,7 @@ namespace Spirit.UI
         {
             if (args.Image != null)
             {
-                string pathImage = Application.StartupPath + @"\Image\Answer\";
+                string pathImage = System.IO.Path.Combine(Application.StartupPath, "Image", "Answer") + System.IO.Path.DirectorySeparatorChar;
                 //检查图片文件夹是否存在
                 if (!System.IO.Directory.Exists(pathImage))
                     System.IO.Directory.CreateDirectory(pathImage);

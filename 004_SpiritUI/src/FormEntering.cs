@@ -163,12 +163,12 @@ namespace Spirit.UI
         {
             if (args.Image != null)
             {
-                string pathImage = Application.StartupPath + @"\Image\";
+                string pathImage = Path.Combine(Application.StartupPath, "Image");
                 //检查图片文件夹是否存在
                 if (!Directory.Exists(pathImage))
                     Directory.CreateDirectory(pathImage);
 
-                string path = pathImage + DateTime.Now.ToString("yyMMddHHmmssfff") + ".png";
+                string path = Path.Combine(pathImage, DateTime.Now.ToString("yyMMddHHmmssfff") + ".png");
                 args.Image.Save(path, System.Drawing.Imaging.ImageFormat.Png);
                 imgs[startIndex] = args.Image.Clone() as Bitmap;
                 paths += path + ";";

@@ -56,7 +56,7 @@ namespace Spirit.UI.Code
         {
             // This prefix is stripped from image paths so the output carries paths relative to the
             // Image folder.
-            string basepath = Application.StartupPath + "\\Image";
+            string basepath = System.IO.Path.Combine(Application.StartupPath, "Image");
             StringBuilder jsonBuilder = new StringBuilder();
             // The result is the fragment "data":[...] with no enclosing braces, so the caller must
             // embed it in a JSON object. A null table yields "data":[].

@@ -9,7 +9,7 @@ namespace Spirit.UI.Code
         {
             // The upload name is the path relative to the Image folder and keeps its backslashes,
             // unlike DataToJson.
-            string basepath = Application.StartupPath + "\\Image";
+            string basepath = System.IO.Path.Combine(Application.StartupPath, "Image");
             string Imageurl = path.Replace(basepath, "");
 
             if (System.IO.File.Exists(path))
