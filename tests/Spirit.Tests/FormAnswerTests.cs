@@ -73,6 +73,8 @@ namespace Spirit.Tests
                     Find<Button>(form, "btnAnswer").PerformClick();
                     Assert.Equal(5, Find<DataGridView>(form, "dgvData").Rows.Count);
                 }
+                // 标答页保存在Image/Answer下
+                Assert.Single(Directory.GetFiles(saved).Except(before));
             }
             finally
             {
