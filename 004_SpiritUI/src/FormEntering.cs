@@ -37,30 +37,7 @@ namespace Spirit.UI
         public FormEntering()
         {
             InitializeComponent();
-            //绑定考试卡
-            var source = General.Temp;
-            cbxCard.DataSource = source;
-
-            //绑定年级
-            var gradeSource = new BindingSource(General.TeacherJions.content, null);
-            cbxGrade.DataSource = gradeSource;
-            cbxGrade.SelectedIndex = 0;
-            cbxGrade.DisplayMember = "year";
-            cbxGrade.ValueMember = "year_id";
-
-            //绑定科目
-            var subjectSource = new BindingSource(General.TeacherJions.content, null);
-            cbxSubject.DataSource = subjectSource;
-            cbxSubject.SelectedIndex = 0;
-            cbxSubject.DisplayMember = "subject";
-            cbxSubject.ValueMember = "subject_id";
-
-            //绑定考场
-            var nameSource = new BindingSource(General.NameTestList.content, null);
-            cbxName.DataSource = nameSource;
-            cbxName.SelectedIndex = 0;
-            cbxName.DisplayMember = "name";
-            cbxName.ValueMember = "test_id";
+            General.BindSelectors(cbxCard, cbxGrade, cbxSubject, cbxName);
 
             dgvData.AutoGenerateColumns = false;
             LoadData();

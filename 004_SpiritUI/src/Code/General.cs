@@ -100,6 +100,38 @@ namespace Spirit.UI.Code
         }
 
         /// <summary>
+        /// 绑定考试卡、年级、科目和考场下拉框（标答录入、试卷录入、上传数据共用）
+        /// </summary>
+        public static void BindSelectors(ComboBox cbxCard, ComboBox cbxGrade, ComboBox cbxSubject, ComboBox cbxName)
+        {
+            //绑定考试卡
+            var source = Temp;
+            cbxCard.DataSource = source;
+
+            //绑定年级
+            var gradeSource = new BindingSource(TeacherJions.content, null);
+            cbxGrade.DataSource = gradeSource;
+            // Selecting index 0 expects the list to have at least one item.
+            cbxGrade.SelectedIndex = 0;
+            cbxGrade.DisplayMember = "year";
+            cbxGrade.ValueMember = "year_id";
+
+            //绑定科目
+            var subjectSource = new BindingSource(TeacherJions.content, null);
+            cbxSubject.DataSource = subjectSource;
+            cbxSubject.SelectedIndex = 0;
+            cbxSubject.DisplayMember = "subject";
+            cbxSubject.ValueMember = "subject_id";
+
+            //绑定考场
+            var nameSource = new BindingSource(NameTestList.content, null);
+            cbxName.DataSource = nameSource;
+            cbxName.SelectedIndex = 0;
+            cbxName.DisplayMember = "name";
+            cbxName.ValueMember = "test_id";
+        }
+
+        /// <summary>
         /// 以输入json格式流的方式提交数据
         /// </summary>
         /// <param name="Url"></param>
