@@ -1,4 +1,4 @@
-// Test fixture: builds the school-server stand-in (stubs/SchoolServer), starts it on the port of
+// Test fixture: starts the school-server stand-in (stubs/SchoolServer, built with the tests) on the port of
 // the ServerIP setting and stops it when the tests of the class are done.
 using System;
 using System.Configuration;
@@ -20,12 +20,6 @@ namespace Spirit.Tests
             while (!File.Exists(Path.Combine(root, "Spirit.sln")))
                 root = Path.GetDirectoryName(root);
             string project = Path.Combine(root, "stubs", "SchoolServer");
-            Process build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -v q -nologo") { UseShellExecute = false, RedirectStandardOutput = true });
-            string log = build.StandardOutput.ReadToEnd();
-            build.WaitForExit();
-            if (build.ExitCode != 0)
-                throw new InvalidOperationException(log);
-
             Folder = Path.Combine(project, "bin", "Debug");
             string port = ConfigurationManager.AppSettings["ServerIP"].Split(':')[1];
             server = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "SchoolServer.exe") + "\" " + port) { UseShellExecute = false, RedirectStandardOutput = true });
