@@ -1,9 +1,6 @@
 using Spirit.DAL;
 using Spirit.UI.Code;
 using System;
-using System.Data;
-using System.IO;
-using System.Text;
 using System.Windows.Forms;
 
 namespace Spirit.UI
@@ -81,6 +78,8 @@ namespace Spirit.UI
                 MessageBox.Show("请选择学生", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
+            if (MessageBox.Show("确定删除选中的学生吗？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
+                return;
             studentDal.StudentDel(dgvData.CurrentRow.Cells["Columnid"].Value.ToString());
             LoadStudents();
         }
@@ -90,34 +89,6 @@ namespace Spirit.UI
             if (MessageBox.Show("确定清空所有学生信息吗？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 return;
             studentDal.StudentClear();
-            LoadStudents();
-        }
-
-        private void btnImport_Click(object sender, EventArgs e)
-        {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "文本文件|*.txt;*.csv|所有文件|*.*";
-            if (dialog.ShowDialog() == DialogResult.OK)
-                ImportFile(dialog.FileName);
-        }
-
-        /// <summary>
-        /// 导入学生文件：一行一个学生，逗号分隔，依次为考号、姓名、班级、学号、序号（后两项可省）
-        /// </summary>
-        private void ImportFile(string path)
-        {
-            DataTable data = new DataTable();
-            foreach (string line in File.ReadAllLines(path, Encoding.Default))
-            {
-                string[] fields = line.Split(',');
-                for (int i = 0; i < fields.Length; i++)
-                    fields[i] = fields[i].Trim();
-                //列数取最长的一行
-                while (data.Columns.Count < fields.Length)
-                    data.Columns.Add();
-                data.Rows.Add(fields);
-            }
-            studentDal.StudentInsert(data, cbxGrade.Text);
             LoadStudents();
         }
 

@@ -1,7 +1,5 @@
-using System.Data;
-using System.IO;
+using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Spirit.DAL;
 using Spirit.UI;
@@ -10,31 +8,72 @@ using Xunit;
 
 namespace Spirit.Tests
 {
+    // Answers every message box that opens while it lives with one result, and counts them.
+    sealed class MessageAnswer : IDisposable
+    {
+        readonly Timer timer = new Timer { Interval = 50 };
+        public int Count;
+
+        public MessageAnswer(DialogResult result)
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    box.DialogResult = result;
+                    Count++;
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+
     [Collection("db")]
     public class StudentFormTests
     {
-        // 导入: a comma-separated file, short and long lines mixed, goes in under the grade chosen on the form and shows in the grid.
+        static void Enter(Form form, string button, string examCode, string name, string className)
+        {
+            ((TextBox)form.Controls.Find("txtExamCode", true)[0]).Text = examCode;
+            ((TextBox)form.Controls.Find("txtName", true)[0]).Text = name;
+            ((TextBox)form.Controls.Find("txtClass", true)[0]).Text = className;
+            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        // 学生信息: two added, the first edited, the second deleted, then all cleared; an empty name is refused.
         [Fact]
-        public void ImportedFileFillsTheGradeAndTheList()
+        public void StudentsAreAddedEditedDeletedAndCleared()
         {
             General.TeacherJions = new TeacherJion { content = new content { year_id = "900", year = "G900" } };
-            string path = Path.GetTempFileName();
-            File.WriteAllText(path, "90000001, 甲 ,1班\n\n90000002,乙,2班,s2,5\n");
-            try
+            new StudentDAL().StudentClear();
+            using (FormStudent form = new FormStudent())
+            using (MessageAnswer answer = new MessageAnswer(DialogResult.OK))
             {
-                using (FormStudent form = new FormStudent())
-                {
-                    form.Show();
-                    typeof(FormStudent).GetMethod("ImportFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { path });
-                    DataTable rows = new StudentDAL().StudentInfo("grade='G900' order by examcode");
-                    Assert.Equal("90000001|甲|1班||,90000002|乙|2班|s2|5", string.Join(",", rows.Rows.Cast<DataRow>().Select(r => string.Join("|", r["ExamCode"], r["Name"], r["Class"], r["StuCode"], r["Index"]))));
-                    Assert.Equal(new StudentDAL().StudentInfo().Rows.Count, ((DataGridView)form.Controls.Find("dgvData", true)[0]).Rows.Count);
-                }
-            }
-            finally
-            {
-                File.Delete(path);
-                new StudentDAL().StudentInfo("grade='G900'").Rows.Cast<DataRow>().ToList().ForEach(r => new StudentDAL().StudentDel(r["Id"].ToString()));
+                form.Show();
+                DataGridView grid = (DataGridView)form.Controls.Find("dgvData", true)[0];
+                Func<string> names = () => string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ColumnExamCode"].Value + ":" + r.Cells["ColumnName"].Value + ":" + r.Cells["ColumnGrade"].Value));
+
+                Enter(form, "btnAdd", "90000001", "甲", "1班");
+                Enter(form, "btnAdd", "90000002", "乙", "2班");
+                Enter(form, "btnAdd", "90000003", " ", "3班");
+                Assert.Equal(1, answer.Count);
+                Assert.Equal("90000001:甲:G900,90000002:乙:G900", names());
+
+                grid.CurrentCell = grid.Rows[0].Cells["ColumnName"];
+                Enter(form, "btnEdit", "90000011", "甲二", "1班");
+                grid.CurrentCell = grid.Rows[1].Cells["ColumnName"];
+                ((Button)form.Controls.Find("btnDel", true)[0]).PerformClick();
+                Assert.Equal(2, answer.Count);
+                Assert.Equal("90000011:甲二:G900", names());
+
+                ((Button)form.Controls.Find("btnClear", true)[0]).PerformClick();
+                Assert.Equal(3, answer.Count);
+                Assert.Equal(0, grid.Rows.Count);
+                Assert.Empty(new StudentDAL().StudentInfo().Rows);
             }
         }
     }
