@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Spirit.Tests
 {
-    // Answers every message box that opens while it lives with one result, and counts them.
+    // Answers every modal box that this thread opens while it lives with one result, and counts them.
     sealed class MessageAnswer : IDisposable
     {
         readonly Timer timer = new Timer { Interval = 50 };
@@ -18,7 +18,7 @@ namespace Spirit.Tests
         {
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList())
                 {
                     box.DialogResult = result;
                     Count++;
