@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Spirit.Core;
 using Spirit.Core.Control;
@@ -82,7 +83,7 @@ namespace Spirit.Tests
         [Fact]
         public void PaintBoxDrawsSelectsMovesResizesAndNudgesRegions()
         {
-            var box = new Box { GraphType = "Object", ZoomScale = 2 };
+            var box = new PaintBox { GraphType = "Object", ZoomScale = 2 };
             box.Drag(20, 20, 120, 80);
             Graph graph = Assert.Single(box.Graphs.Values);
             Assert.Equal(new RectangleF(10, 10, 50, 30), graph.RectangleF);
@@ -109,23 +110,29 @@ namespace Spirit.Tests
         {
             return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
         }
+    }
 
-        private class Box : PaintBox
+    // Drives a PaintBox's own mouse handlers, as a user's presses and moves reach them.
+    static class PaintBoxMouse
+    {
+        static void Raise(PaintBox box, string handler, int x, int y)
         {
-            public void Drag(int x1, int y1, int x2, int y2)
-            {
-                OnMouseDown(Mouse(x1, y1));
-                OnMouseMove(Mouse(x2, y2));
-                OnMouseUp(Mouse(x2, y2));
-            }
+            typeof(PaintBox).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
 
-            // WinForms raises MouseClick before MouseUp.
-            public void ClickAt(int x, int y)
-            {
-                OnMouseDown(Mouse(x, y));
-                OnMouseClick(Mouse(x, y));
-                OnMouseUp(Mouse(x, y));
-            }
+        public static void Drag(this PaintBox box, int x1, int y1, int x2, int y2)
+        {
+            Raise(box, "OnMouseDown", x1, y1);
+            Raise(box, "OnMouseMove", x2, y2);
+            Raise(box, "OnMouseUp", x2, y2);
+        }
+
+        // WinForms raises MouseClick before MouseUp.
+        public static void ClickAt(this PaintBox box, int x, int y)
+        {
+            Raise(box, "OnMouseDown", x, y);
+            Raise(box, "OnMouseClick", x, y);
+            Raise(box, "OnMouseUp", x, y);
         }
     }
 }

@@ -70,24 +70,12 @@ namespace Spirit.Tests
         [Fact]
         public void CardWithoutQuestionSettingsIsNotRead()
         {
-            string text = null;
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal);
-                if (box == null)
-                    return;
-                // Mono's message box keeps its text in this field
-                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                box.Close();
-            };
             using (FormEntering form = Form("705"))
+            using (MessageAnswer answer = new MessageAnswer(DialogResult.OK))
             {
-                timer.Start();
                 Import(form, Folder("7001", "A", "A", "A"));
-                timer.Stop();
+                Assert.Contains("题目设置", answer.Text);
             }
-            Assert.Contains("题目设置", text);
             Assert.False(new EnteringDAL().IsExit("701", "702", "705", "704"));
         }
     }

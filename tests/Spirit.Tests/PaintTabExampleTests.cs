@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Spirit.Core;
@@ -14,18 +13,6 @@ namespace Spirit.Tests
 {
     public class PaintTabExampleTests
     {
-        static void Mouse(PaintBox box, string handler, int x, int y)
-        {
-            typeof(PaintBox).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
-        }
-
-        static void Drag(PaintBox box, Rectangle rect)
-        {
-            Mouse(box, "OnMouseDown", rect.Left, rect.Top);
-            Mouse(box, "OnMouseMove", rect.Right, rect.Bottom);
-            Mouse(box, "OnMouseUp", rect.Right, rect.Bottom);
-        }
-
         static string Regions(Graph[] graphs)
         {
             return string.Join(";", graphs.Select(g => g.Type + g.RectangleF + g.Anchor));
@@ -53,20 +40,18 @@ namespace Spirit.Tests
                     Button save = (Button)form.Controls.Find("btnSave", true)[0];
 
                     types.SelectedItem = "LocationPoint";
-                    Drag(page.PaintBox, new Rectangle(300, 300, 60, 60));
+                    page.PaintBox.Drag(300, 300, 360, 360);
                     save.PerformClick();
                     Assert.Equal(1, answer.Count);
                     Assert.False(File.Exists(json));
-                    Mouse(page.PaintBox, "OnMouseDown", 330, 330);
-                    Mouse(page.PaintBox, "OnMouseClick", 330, 330);
-                    Mouse(page.PaintBox, "OnMouseUp", 330, 330);
+                    page.PaintBox.ClickAt(330, 330);
                     page.ContextMenuStrip.Items["tsBtnDel"].PerformClick();
                     Assert.Empty(page.PaintBox.Graphs);
 
                     foreach (Graph graph in expected)
                     {
                         types.SelectedItem = graph.Type;
-                        Drag(page.PaintBox, graph.Rectangle);
+                        page.PaintBox.Drag(graph.Rectangle.Left, graph.Rectangle.Top, graph.Rectangle.Right, graph.Rectangle.Bottom);
                     }
                     save.PerformClick();
                     Assert.Equal(1, answer.Count);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Spirit.DAL;
 using Spirit.UI;
@@ -8,11 +9,13 @@ using Xunit;
 
 namespace Spirit.Tests
 {
-    // Answers every modal box that this thread opens while it lives with one result, and counts them.
+    // Answers every modal box that this thread opens while it lives with one result, counts them
+    // and keeps the last message box's text.
     sealed class MessageAnswer : IDisposable
     {
         readonly Timer timer = new Timer { Interval = 50 };
         public int Count;
+        public string Text;
 
         public MessageAnswer(DialogResult result)
         {
@@ -20,6 +23,8 @@ namespace Spirit.Tests
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToList())
                 {
+                    // Mono's message box keeps its text in this field
+                    Text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string;
                     box.DialogResult = result;
                     Count++;
                 }
