@@ -109,7 +109,7 @@ namespace Spirit.Tests
         [Fact]
         public void LocationAlignsByImageAnchorsCutWithGetImageBase64()
         {
-            Func<int, int, Image<Gray, byte>> draw = (dx, dy) =>
+            Func<int, int, bool, Image<Gray, byte>> draw = (dx, dy, withBar) =>
             {
                 var bitmap = new Bitmap(400, 300);
                 using (var g = Graphics.FromImage(bitmap))
@@ -118,16 +118,16 @@ namespace Spirit.Tests
                     g.TranslateTransform(dx, dy);
                     g.FillEllipse(Brushes.Black, 40, 40, 30, 30);
                     g.FillPolygon(Brushes.Black, new[] { new Point(330, 40), new Point(360, 70), new Point(300, 70) });
-                    g.FillRectangle(Brushes.Black, 40, 230, 40, 12);
+                    if (withBar) g.FillRectangle(Brushes.Black, 40, 230, 40, 12);
                 }
                 return new Image<Gray, byte>(bitmap);
             };
-            var template = draw(0, 0);
+            var template = draw(0, 0, true);
             var boxes = new[] { new Rectangle(30, 30, 50, 50), new Rectangle(290, 30, 80, 50), new Rectangle(30, 220, 60, 32) };
             var graphs = boxes.Select(r => new Graph { Type = "LocationImage", RectangleF = r, Anchor = r.Location }).ToArray();
             foreach (var graph in graphs)
                 graph.ImageBase64 = ImageProcess.GetImageBase64(template, graph);
-            var src = draw(9, -6);
+            var src = draw(9, -6, true);
 
             Assert.Equal("0:完成", ImageProcess.Location(ref src, graphs, template.Size, 0.6f, 0.5f, 1.5f));
             var differ = 0;
@@ -136,6 +136,10 @@ namespace Spirit.Tests
                     if (Math.Abs(src.Data[y, x, 0] - template.Data[y, x, 0]) > 128) differ++;
             // 未对齐时约有两千个像素不同
             Assert.InRange(differ, 0, 30);
+
+            // 扫描页缺少第三个图形时报告该定位点；空白处对四分之三为白的区域仍有约0.7的相似度，故用0.8
+            var partial = draw(9, -6, false);
+            Assert.Equal("-4:未在目标图像内找到定位点3", ImageProcess.Location(ref partial, graphs, template.Size, 0.8f, 0.5f, 1.5f));
         }
     }
 }

@@ -216,9 +216,8 @@ namespace Spirit.Core.Recognition
                     anchors[i] = FindImageStartPoint(src, locations[i].Rectangle, locations[i].ImageBase64, ratio);
                 }
 
-                // FindImageStartPoint signals failure with (-1,-1), not an empty point, so this
-                // check only catches failures from FindLocationCenter.
-                if (anchors[i].IsEmpty)
+                // FindLocationCenter signals failure with an empty point, FindImageStartPoint with (-1,-1).
+                if (anchors[i].IsEmpty || anchors[i] == new PointF(-1, -1))
                 {
                     return "-4:未在目标图像内找到定位点" + (i + 1);
                 }
