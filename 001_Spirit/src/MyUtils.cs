@@ -164,7 +164,7 @@ namespace Spirit
             uint endIp = startIp | (~mask);
             string startIpStr = genIpStr(checked(startIp + 1));
             string endIpStr = genIpStr(checked(endIp - 1));
-            if ((string.CompareOrdinal(startIpStr, endIpStr) > 0)) {
+            if ((checked(startIp + 1) > checked(endIp - 1))) {
                 return null;
             }
 

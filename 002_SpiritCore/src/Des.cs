@@ -56,20 +56,22 @@ namespace Spirit.Core
         /// <returns>一个解密后的字符串</returns>
         public static string DecryptString(string value)
         {
-            var dAes = MCsp.CreateDecryptor(Convert.FromBase64String(Ckey), Convert.FromBase64String(Civ));
+            using (var dAes = MCsp.CreateDecryptor(Convert.FromBase64String(Ckey), Convert.FromBase64String(Civ)))
+            {
+                // 将传入的Base64字符串解码
+                var btmp = Convert.FromBase64String(value);
 
-            // 将传入的Base64字符串解码
-            var btmp = Convert.FromBase64String(value);
+                var fileStream = new MemoryStream();
 
-            var fileStream = new MemoryStream();
-
-            // 定义解密流
-            var cryoto = new CryptoStream(fileStream, dAes, CryptoStreamMode.Write);
-
-            cryoto.Write(btmp, 0, btmp.Length);
-            cryoto.FlushFinalBlock();
-            cryoto.Close();
-            return Encoding.UTF8.GetString(fileStream.ToArray());
+                // 定义解密流，解密失败时也关闭
+                using (var cryoto = new CryptoStream(fileStream, dAes, CryptoStreamMode.Write))
+                {
+                    cryoto.Write(btmp, 0, btmp.Length);
+                    cryoto.FlushFinalBlock();
+                    cryoto.Close();
+                }
+                return Encoding.UTF8.GetString(fileStream.ToArray());
+            }
         }
 
         private static readonly SymmetricAlgorithm MCsp = new DESCryptoServiceProvider();

@@ -69,7 +69,7 @@ namespace Spirit.Core
         /// 客观题长度
         /// </summary>
         [JsonIgnore]
-        public int ObjectiveLength { get { return OptionLength.Split('|').Length - 1; } }
+        public int ObjectiveLength { get { return (OptionLength ?? "").Split('|').Length - 1; } }
 
         [JsonIgnore]
         public Graph[] Objective { get { return Graphs.GetGraphsByType("Object"); } }

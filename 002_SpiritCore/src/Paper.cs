@@ -144,7 +144,7 @@ namespace Spirit.Core
                     var leftComputeResult = ImageProcess.Compute(src, page.AB[0].Rectangle, percent, "", "");
                     var rightComputeResult = ImageProcess.Compute(src, page.AB[1].Rectangle, percent, "", "");
                     //两侧只有一侧识别为填涂，不管是A还是B都是正确的，以左侧单项点为A卷
-                    if (leftComputeResult > threshold && rightComputeResult < threshold)
+                    if (leftComputeResult > threshold && rightComputeResult <= threshold)
                     {
                         result.Ab = "A";
                     }

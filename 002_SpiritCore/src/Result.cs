@@ -37,40 +37,43 @@ namespace Spirit.Core
             {
                 return null;
             }
-            string[] condition = ScoreSet.Split('|');
-            // The number of groups is the count of distinct third fields among non-empty "a-b-c"
-            // entries, so entries sharing a group id are counted once.
-            int num = condition.Where(x => !string.IsNullOrEmpty(x)).GroupBy(x => x.Split('-')[2]).ToArray().Length;
+            string[] condition = ScoreSet.Split('|').Where(x => !string.IsNullOrEmpty(x)).ToArray();
+            // The groups are the distinct third fields of the "a-b-c" entries, in first-seen order;
+            // each holds the positions of its entries, so entries sharing a group id join one group.
+            var groups = Enumerable.Range(0, condition.Length).GroupBy(k => condition[k].Split('-')[2]).ToArray();
+            int num = groups.Length;
             string [] scores = new string[num];
             for (int i = 0; i < scores.Length; i++)
             {
                 string str = "";
-                // Indexing by group number assumes the i-th entry lines up with the i-th group and
-                // that every entry has the same length; the flat score index is i times length
-                // plus j.
-                string ss= ScoreSet.Split('|')[i];
-                var length = Convert.ToInt32(ss.Split('-')[1]);
-                for (int j = 0; j < length; j++)
+                foreach (int k in groups[i])
                 {
-                    var index = i * length + j;
-                    if (index < Score.Count)
+                    // An entry's scores start after those of all earlier entries, b of them each.
+                    string ss= condition[k];
+                    var length = Convert.ToInt32(ss.Split('-')[1]);
+                    var start = condition.Take(k).Sum(x => Convert.ToInt32(x.Split('-')[1]));
+                    for (int j = 0; j < length; j++)
                     {
-                        string value;
-                        if (!string.IsNullOrEmpty(Score.ElementAt(index).Value))
+                        var index = start + j;
+                        if (index < Score.Count)
                         {
-                            value = Score.ElementAt(index).Value;
-                        }
-                        else
-                        {
-                            value ="#";
-                        }
+                            string value;
+                            if (!string.IsNullOrEmpty(Score.ElementAt(index).Value))
+                            {
+                                value = Score.ElementAt(index).Value;
+                            }
+                            else
+                            {
+                                value ="#";
+                            }
                         
-                        // Any recognised value longer than one character marks the group as ">",
-                        // overriding the digit.
-                        value = Score.ElementAt(index).Value.Length > 1 ? ">" : value;
-                        str += value.Contains(">") ? ">" : value;
-                    }
+                            // Any recognised value longer than one character marks the group as ">",
+                            // overriding the digit.
+                            value = Score.ElementAt(index).Value.Length > 1 ? ">" : value;
+                            str += value.Contains(">") ? ">" : value;
+                        }
 
+                    }
                 }
                 scores[i] = str;
             }

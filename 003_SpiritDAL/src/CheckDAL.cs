@@ -41,9 +41,9 @@ namespace Spirit.DAL {
                 }
             }
             if(type=="2") {
-                // Starting with "1=2 OR" gives the ORs something to attach to, so whText always
-                // ends in "or" once trimmed.
-                whText = " 1=2 OR ";
+                // Starting with "1=2 or" gives the ORs something to attach to, so whText always
+                // ends in "or" and is trimmed and wrapped, even with no single-choice column.
+                whText = " 1=2 or";
                 string sql = "SELECT * FROM  {0} WHERE 1=2";
                 DataTable dt1 = db.ExecuteDataTable(string.Format(sql, TableName(gradeId,subjectId, cardId,nameId)));
 

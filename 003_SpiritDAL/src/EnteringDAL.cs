@@ -435,7 +435,7 @@ namespace Spirit.DAL
             DataTable dtSettings = settingsDAL.SettingsInfo(gid, sid, cid, nid);//这张表是存放考号长度索引之类的基本的必须的值
             string[] settings = dtSettings.Rows[0]["Settings"].ToString().Split(';');//这张表是各种题目
             string checkScore = dtSettings.Rows[0]["CheckScore"].ToString();
-            int ScoreCount =Convert.ToInt32((dtSettings.Rows[0]["ScoreCount"]??0)); //总分数
+            int ScoreCount = dtSettings.Rows[0].IsNull("ScoreCount") ? 0 : Convert.ToInt32(dtSettings.Rows[0]["ScoreCount"]); //主观分组数
             int numLength = Convert.ToInt32(dtSettings.Rows[0]["numLength"]);
             int numIndex = Convert.ToInt32(dtSettings.Rows[0]["numIndex"]);
             paper.Percent = percent;
@@ -494,7 +494,7 @@ namespace Spirit.DAL
                 flag = -6;
                 errorMsg = "考号错误";
             }
-            if (checkScore == "1" && Convert.ToDouble(sum) > ScoreCount)
+            if (checkScore == "True" && Convert.ToDouble(sum) > Convert.ToDouble(dtSettings.Rows[0]["MaxScore"])) //主观题最高分
             {
                 flag = -7;
                 errorMsg = "主观分错误";
@@ -544,7 +544,7 @@ namespace Spirit.DAL
             string tablename = string.Format(@"Current_{0}_{1}_{2}_{3}", gid, sid, cid, nid);
             DataTable dtSettings = settingsDAL.SettingsInfo(gid, sid, cid, nid);//这张表是存放考号长度索引之类的基本的必须的值
             string checkScore = dtSettings.Rows[0]["CheckScore"].ToString();
-            int ScoreCount = Convert.ToInt32((dtSettings.Rows[0]["ScoreCount"] ?? 0)); //总分数
+            int ScoreCount = dtSettings.Rows[0].IsNull("ScoreCount") ? 0 : Convert.ToInt32(dtSettings.Rows[0]["ScoreCount"]); //主观分组数
             int numLength = Convert.ToInt32(dtSettings.Rows[0]["numLength"]);
             int numIndex = Convert.ToInt32(dtSettings.Rows[0]["numIndex"]);
             short flag = Convert.ToInt16(result.Split(':')[0]);
@@ -600,7 +600,7 @@ namespace Spirit.DAL
                 flag = -6;
                 errorMsg = "考号错误";
             }
-            if (checkScore == "1" && Convert.ToDouble(sum) > ScoreCount)
+            if (checkScore == "True" && Convert.ToDouble(sum) > Convert.ToDouble(dtSettings.Rows[0]["MaxScore"])) //主观题最高分
             {
                 flag = -7;
                 errorMsg = "主观分错误";
@@ -685,7 +685,8 @@ namespace Spirit.DAL
                 ParameterCollection infoPc = new ParameterCollection();
                 infoPc.Add("@id", id);
                 DataTable info = db.ExecuteDataTable(string.Format("select * from {0} where id=@id", tablename), infoPc);
-                if (rows.Select(row => row["ItemIndex"].ToString()).Select(itemIndex => info.Rows[0][itemIndex].ToString()).Any(value => value == "#" || value.Length > 1))
+                // 新识别的答案优先，没有识别到的题取库中原值
+                if (rows.Select(row => row["ItemIndex"].ToString()).Select(itemIndex => resultDic.Values.Where(r => r.Objective.ContainsKey(itemIndex)).Select(r => r.Objective[itemIndex]).DefaultIfEmpty(info.Rows[0][itemIndex].ToString()).First()).Any(value => value == "#" || value.Length > 1))
                 {
                     unify = "0";
                 }

@@ -115,7 +115,7 @@ namespace Spirit.DAL
         /// <returns></returns>
         public DataTable SettingsInfo(string graId, string subId, string cardId, string nameId)
         {
-            return db.ExecuteDataTable("select * from history where GradeId='" + graId + "' and SubjectId='" + subId + "' AND CardId='" + cardId + "' AND  NameId='" + nameId + "'");
+            return db.ExecuteDataTable("select * from history where GradeId=@gid and SubjectId=@sid AND CardId=@cid AND  NameId=@nid", IdParameters(graId, subId, cardId, nameId));
         }
 
         /// <summary>
@@ -127,7 +127,17 @@ namespace Spirit.DAL
         /// <returns></returns>
         public DataTable HistorySettingsInfo(string graId, string subId, string cardId, string nameId)
         {
-            return db.ExecuteDataTable("select * from history_Settings where historyId in (select id from history where GradeId='" + graId + "' and SubjectId='" + subId + "' AND CardId='" + cardId + "' AND NameId='" + nameId + "')");
+            return db.ExecuteDataTable("select * from history_Settings where historyId in (select id from history where GradeId=@gid and SubjectId=@sid AND CardId=@cid AND NameId=@nid)", IdParameters(graId, subId, cardId, nameId));
+        }
+
+        private static ParameterCollection IdParameters(string graId, string subId, string cardId, string nameId)
+        {
+            ParameterCollection p = new ParameterCollection();
+            p.Add("@gid", graId);
+            p.Add("@sid", subId);
+            p.Add("@cid", cardId);
+            p.Add("@nid", nameId);
+            return p;
         }
 
         /// <summary>
@@ -145,7 +155,8 @@ namespace Spirit.DAL
             {
                 return db.ExecuteNonQuery("update " + table + " set upcj=1");
             }
-            return db.ExecuteNonQuery("update " + table + " set upcj=1  where ExamCode not in (" + strcode + ")");
+            ParameterCollection p = CodeParameters(strcode);
+            return db.ExecuteNonQuery("update " + table + " set upcj=1  where ExamCode not in (" + string.Join(",", p.Keys) + ")", p);
         }
 
         /// <summary>
@@ -163,7 +174,21 @@ namespace Spirit.DAL
             {
                 return db.ExecuteNonQuery("update " + table + " set UpImage=1");
             }
-            return db.ExecuteNonQuery("update " + table + " set UpImage=1  where ExamCode not in (" + strcode + ")");
+            ParameterCollection p = CodeParameters(strcode);
+            return db.ExecuteNonQuery("update " + table + " set UpImage=1  where ExamCode not in (" + string.Join(",", p.Keys) + ")", p);
+        }
+
+        /// <summary>
+        /// 逗号分隔的考号，每个考号一个参数
+        /// </summary>
+        private static ParameterCollection CodeParameters(string strcode)
+        {
+            ParameterCollection p = new ParameterCollection();
+            foreach (string code in strcode.Split(','))
+            {
+                p.Add("@c" + p.Count, code);
+            }
+            return p;
         }
 
         private int GetLength(string text, string index)

@@ -77,7 +77,9 @@ namespace Spirit.DAL
         }
         public DataTable TempInfo(string id)
         {
-            return db.ExecuteDataTable("select * from Temp where id=" + id);
+            ParameterCollection p = new ParameterCollection();
+            p.Add("@id", id);
+            return db.ExecuteDataTable("select * from Temp where id=@id", p);
         }
     }
 }

@@ -156,15 +156,20 @@ namespace Spirit.UI
                 return;
             }
 
+            // An answer with a letter outside the options is refused before saving.
+            bool isValid = true;
             if (subjectType == "单选")
             {
-                IsValidate(subjectValue, subjectLength);
-                IsValidate(subjectValue2, subjectLength);
+                isValid = IsValidate(subjectValue, subjectLength) && IsValidate(subjectValue2, subjectLength);
             }
             if (subjectType == "多选")
             {
-                IsValidate(subjectValue, subjectLength);
-                IsValidate(subjectValue2, subjectLength);
+                isValid = IsValidate(subjectValue, subjectLength) && IsValidate(subjectValue2, subjectLength);
+            }
+            if (!isValid)
+            {
+                MessageBox.Show("请输入正确的答案", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
             }
             settingsDal.AnswerSave(id, subjectValue, subjectValue2, subjectPoint1.ToString(), subjectPoint2.ToString());
         }
@@ -192,6 +197,9 @@ namespace Spirit.UI
                     else
                         flag = false;
                 }
+                // 任一字母不在选项内即不合法
+                if (!flag)
+                    return false;
             }
             return flag;
         }
@@ -252,6 +260,9 @@ namespace Spirit.UI
                 // One slot per page of the template, so TransferImage knows when a full set of
                 // pages has arrived. This must be sized before scanning starts.
                 imgs = new Bitmap[paper.Length];
+                // 重新扫描时丢弃上次未扫齐的页
+                startIndex = 0;
+                paths = "";
             }
 
             Twain twain = new Twain(new WinFormsWindowMessageHook(this));
@@ -333,6 +344,16 @@ namespace Spirit.UI
                          iar => Invoke(
                                        new Action(() =>
                                        {
+                                           // EndInvoke rethrows a failure of the recognition, which is shown
+                                           // instead of being taken for success.
+                                           try
+                                           {
+                                               error.EndInvoke(iar);
+                                           }
+                                           catch (Exception ex)
+                                           {
+                                               MessageBox.Show("标答识别失败：" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                           }
                                            LoadHistorySettings();
                                            // Index of the last row, used to put the cursor on its
                                            // question-number cell.

@@ -211,6 +211,14 @@ namespace Spirit.UI
                      iar => Invoke(
                                    new Action(() =>
                                    {
+                                       try
+                                       {
+                                           entry.EndInvoke(iar);
+                                       }
+                                       catch (Exception ex)
+                                       {
+                                           MessageBox.Show("试卷识别失败：" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                       }
                                        LoadData();
                                        dgvData.LockedToLastRow();//定位在最后一行
                                        tag = false;

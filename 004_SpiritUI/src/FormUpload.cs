@@ -81,7 +81,7 @@ namespace Spirit.UI
             string strcode = "";
             foreach (checkPathInfo item in General.checkPath.content)
             {
-                strcode += "'" + item.code.Replace("'", "''") + "',";
+                strcode += item.code + ",";
             }
             settingsDal.UpdateStuInfo(gid, sid, cid, nid, strcode.TrimEnd(','));
             return "成功上传" + (count - General.checkPath.content.Count) + "条成绩";
@@ -123,7 +123,7 @@ namespace Spirit.UI
                 if (ok)
                     count++;
                 else
-                    strcode += "'" + row["ExamCode"].ToString().Replace("'", "''") + "',";
+                    strcode += row["ExamCode"] + ",";
             }
             settingsDal.UpdateStuImageInfo(gid, sid, cid, nid, strcode.TrimEnd(','));
             return "成功上传" + count + "份试卷图片";

@@ -31,7 +31,9 @@ namespace Spirit.UI {
                 formAnswer.FormBorderStyle = FormBorderStyle.None;
                 // A form must stop being top-level before it can be added to panel2's controls.
                 formAnswer.TopLevel = false;
-                // Clearing first keeps exactly one page in the content area.
+                // Clearing first keeps exactly one page in the content area; the old page is
+                // disposed, which also takes it out of panel2.
+                while (this.panel2.Controls.Count > 0) this.panel2.Controls[0].Dispose();
                 this.panel2.Controls.Clear();
                 this.panel2.Controls.Add(formAnswer);
                 formAnswer.AutoSize = true;
@@ -50,6 +52,7 @@ namespace Spirit.UI {
                 FormEntering formEntering = new FormEntering();
                 formEntering.FormBorderStyle = FormBorderStyle.None;
                 formEntering.TopLevel = false;
+                while (this.panel2.Controls.Count > 0) this.panel2.Controls[0].Dispose();
                 this.panel2.Controls.Clear();
                 this.panel2.Controls.Add(formEntering);
                 formEntering.AutoSize = true;
@@ -67,6 +70,7 @@ namespace Spirit.UI {
                 FormUpload formUpload = new FormUpload();
                 formUpload.FormBorderStyle = FormBorderStyle.None;
                 formUpload.TopLevel = false;
+                while (this.panel2.Controls.Count > 0) this.panel2.Controls[0].Dispose();
                 this.panel2.Controls.Clear();
                 this.panel2.Controls.Add(formUpload);
                 formUpload.AutoSize = true;
@@ -84,6 +88,7 @@ namespace Spirit.UI {
                 FormStudent formStudent = new FormStudent();
                 formStudent.FormBorderStyle = FormBorderStyle.None;
                 formStudent.TopLevel = false;
+                while (this.panel2.Controls.Count > 0) this.panel2.Controls[0].Dispose();
                 this.panel2.Controls.Clear();
                 this.panel2.Controls.Add(formStudent);
                 formStudent.AutoSize = true;

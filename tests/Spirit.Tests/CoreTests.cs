@@ -30,6 +30,12 @@ namespace Spirit.Tests
             // 前导0去掉、末尾空白去掉；全空为0；中间空白为#
             Assert.Equal(new[] { "4", "0", "#" }, result.GetScores());
             Assert.Null(new Result().GetScores());
+
+            // 同组的两项（十位、个位）拼成一个分数，后面的项从前面各项的长度之后读起
+            var shared = new Result { ScoreSet = "0-1-1|0-2-2|0-1-1|" };
+            foreach (var v in new[] { "3", "1", "2", "5" })
+                shared.Score.Add("s" + shared.Score.Count, v);
+            Assert.Equal(new[] { "35", "12" }, shared.GetScores());
         }
 
         [Fact]
@@ -42,6 +48,7 @@ namespace Spirit.Tests
             Assert.Equal(3, a1.ScoreLength);
             Assert.Equal(0, a2.ScoreGroupCount);
             Assert.Equal(0, a2.ScoreLength);
+            Assert.Equal(0, new Page { Name = "A3" }.ObjectiveLength);
 
             var paper = new Paper { PageCount = 2 };
             paper.Pages.Add("A1", a1);
@@ -59,6 +66,7 @@ namespace Spirit.Tests
             var graphs = new GraphCollection();
             var types = new PaintBox().GraphTypes;
             Graph obj = types.CreateGraphByType("Object");
+            Assert.Equal(1f, obj.BorderWidth);
             obj.RectangleF = new RectangleF(10, 10, 50, 30);
             Graph black = types.CreateGraphByType("Black");
             black.RectangleF = new RectangleF(100, 100, 10, 10);
@@ -104,6 +112,25 @@ namespace Spirit.Tests
 
             box.ClickAt(300, 300);
             Assert.False(graph.Selected);
+
+            // 向左上拖动不添加图形
+            box.GraphType = "Object";
+            box.Drag(200, 200, 150, 150);
+            Assert.Single(box.Graphs.Values);
+        }
+
+        [Fact]
+        public void SaveDrawsBlackRegionsIntoTheImageAtTheCurrentZoom()
+        {
+            var box = new PaintBox();
+            box.LoadImage(new Emgu.CV.Image<Emgu.CV.Structure.Gray, byte>(new Bitmap(100, 80)));
+            box.ZoomScale = 2;
+            box.GraphType = "Black";
+            box.Drag(20, 20, 60, 60);
+            box.Save();
+            Assert.Empty(box.Graphs.Values);
+            Assert.Equal(new Size(200, 160), box.Image.Size);
+            Assert.Equal(0, box.OriginalImage.Data[20, 20, 0]);
         }
 
         private static MouseEventArgs Mouse(int x, int y)

@@ -131,6 +131,13 @@ namespace Spirit.Tests
             new EnteringDAL().ComputeResultReSave(Students("23"), "23", "1", "数学", "1", "p.jpg", results, "0:", "1");
             Assert.Equal("考号不存在", Rows("23", "examcode='20269999'").Rows[0]["ErrorMsg"].ToString());
 
+            // 主观分120超过主观题最高分100
+            r.Number = "20260002";
+            r.ScoreSet = "1-3-1";
+            r.Score = new Dictionary<string, string> { { "1", "1" }, { "2", "2" }, { "3", "0" } };
+            new EnteringDAL().ComputeResultReSave(Students("23"), "23", "1", "数学", "1", "p.jpg", results, "0:", "1");
+            Assert.Equal("-7|主观分错误", string.Join("|", Rows("23", "examcode='20260002'").Rows[0]["Flag"], Rows("23", "examcode='20260002'").Rows[0]["ErrorMsg"]));
+
             Insert("23", "20260001", "'A','B','C',");
             DataTable dup = Rows("23", "examcode='20260001'");
             Assert.Equal(2, dup.Rows.Count);
@@ -155,6 +162,10 @@ namespace Spirit.Tests
             Assert.Equal(1, dal.UpdateItem("24", "1", "1", id, "1", "C", "1"));
             Assert.Equal("", codes("1"));
             Assert.Equal("C", Rows("24", "id=" + id).Rows[0]["1"].ToString());
+
+            // 没有单选题的卡只查重读的
+            new SettingsDAL().SettingsSave("数学", false, true, 1, 8, "24", "2", "1", "1,1,多选,客观,4,2", 100, 1, "1", "1-4", "A");
+            Assert.Empty(dal.GetErrorData("24", "2", "1", "2", "1").Rows);
         }
 
         [Fact]
@@ -175,6 +186,13 @@ namespace Spirit.Tests
             row = Rows("25").Rows[0];
             Assert.Equal("A|D", row["1"] + "|" + row["2"]);
             Assert.Equal(true, row["Checked"]);
+
+            // 库中第1题为#，重新识别为A：按新答案判为已核对
+            new EnteringDAL().ComputeResultReSave2("25", "1", "1", id, new Dictionary<string, string> { { "1", "#" } }, "1");
+            var sheet = new[] { new Emgu.CV.Image<Emgu.CV.Structure.Gray, byte>(SheetDrawing.Draw("", new[] { "A", "B", "AC" })) };
+            new EnteringDAL().ComputeObjectiveResult2("25", "1", "1", Newtonsoft.Json.JsonConvert.SerializeObject(SheetDrawing.Template(0, 3)), 0, sheet, id, "1", 30, 60, "1");
+            row = Rows("25").Rows[0];
+            Assert.Equal("A|B|AC|True", string.Join("|", row["1"], row["2"], row["3"], row["Checked"]));
         }
 
         [Fact]

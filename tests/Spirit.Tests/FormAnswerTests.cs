@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Emgu.CV;
 using Emgu.CV.Structure;
@@ -49,14 +50,16 @@ namespace Spirit.Tests
         }
 
         // 扫描标答: the key sheet in the scan folder comes through the Twain stand-in and fills the A answers.
+        // A scan that stopped short on a two-page card is dropped at the next scan; a key read before the
+        // questions are set up fails with a message; an answer outside the options is not saved.
         [Fact]
         public void ScannedKeySheetFillsTheAnswers()
         {
             Paper paper = SheetDrawing.Template(0, 5);
+            paper.Length = 2;
             IExecuteable db = DatabaseFactory.CreateInstance("cs");
             db.ExecuteNonQuery("insert or replace into Temp(Id,Name) values(501,'卡501')");
             new EnteringDAL().SaveTemplate("501", paper);
-            new SettingsDAL().SettingsSave("数学", false, false, 1, 0, "505", "502", "501", "1,5,单选,,2,0", 0, 0, "503", "1-4|2-4|3-4|4-4|5-4", "A");
             General.TeacherJions = new TeacherJion { content = new content { year_id = "505", year = "七年级", subject_id = "502", subject = "数学" } };
             General.NameTestList = new NameTestList { content = new List<Nametest> { new Nametest { test_id = "503", name = "期中" } } };
             General.Temp = new List<Temp> { new Temp { id = "501", Name = "卡501" } };
@@ -68,13 +71,28 @@ namespace Spirit.Tests
             try
             {
                 using (FormAnswer form = new FormAnswer())
+                using (MessageAnswer answer = new MessageAnswer(DialogResult.OK))
                 {
                     form.Show();
-                    Find<Button>(form, "btnAnswer").PerformClick();
-                    Assert.Equal(5, Find<DataGridView>(form, "dgvData").Rows.Count);
+                    Button scanKey = Find<Button>(form, "btnAnswer");
+                    DataGridView grid = Find<DataGridView>(form, "dgvData");
+                    scanKey.PerformClick();
+                    paper.Length = 1;
+                    new EnteringDAL().SaveTemplate("501", paper);
+                    scanKey.PerformClick();
+                    Assert.Equal(1, answer.Count);
+                    Assert.Contains("标答识别失败", answer.Text);
+
+                    new SettingsDAL().SettingsSave("数学", false, false, 1, 0, "505", "502", "501", "1,5,单选,,2,0", 0, 0, "503", "1-4|2-4|3-4|4-4|5-4", "A");
+                    scanKey.PerformClick();
+                    Assert.Equal(5, grid.Rows.Count);
+
+                    grid.Rows[0].Cells[3].Value = "AE";
+                    typeof(FormAnswer).GetMethod("dgvData_CellEndEdit", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(3, 0) });
+                    Assert.Equal("请输入正确的答案", answer.Text);
                 }
                 // 标答页保存在Image/Answer下
-                Assert.Single(Directory.GetFiles(saved).Except(before));
+                Assert.Equal(3, Directory.GetFiles(saved).Except(before).Count());
             }
             finally
             {

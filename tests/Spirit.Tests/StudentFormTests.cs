@@ -81,5 +81,23 @@ namespace Spirit.Tests
                 Assert.Empty(new StudentDAL().StudentInfo().Rows);
             }
         }
+
+        // 主窗口: the page left by a menu click is disposed, and one page stays.
+        [Fact]
+        public void MainWindowDisposesThePageItLeaves()
+        {
+            General.TeacherJions = new TeacherJion { content = new content { name = "王老师", year_id = "900", year = "G900" } };
+            using (Formain3 main = new Formain3())
+            {
+                main.Show();
+                Button students = (Button)main.Controls.Find("btnstu", true)[0];
+                Control panel = main.Controls.Find("panel2", true)[0];
+                students.PerformClick();
+                Control first = panel.Controls[0];
+                students.PerformClick();
+                Assert.True(first.IsDisposed);
+                Assert.Single(panel.Controls);
+            }
+        }
     }
 }

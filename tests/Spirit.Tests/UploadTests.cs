@@ -59,7 +59,7 @@ namespace Spirit.Tests
         public void ScoresAreSentAndTheRefusedCodeStaysUnsent()
         {
             File.Delete(Path.Combine(server.Folder, "score.txt"));
-            FormUpload form = Setup("805", "a.png", "b.png", "c.png");
+            FormUpload form = Setup("805", "卷甲.png", "b.png", "c.png");
 
             string url = General.ScoreServerUrl;
             General.ScoreServerUrl = "http://127.0.0.1:1/Score.ashx";
@@ -73,6 +73,7 @@ namespace Spirit.Tests
             Assert.Contains("\"0\":\"0101\"", sent);
             Assert.Contains("\"0\":\"0102\"", sent);
             Assert.Contains("\"1\":\"A\"", sent);
+            Assert.Contains("\"path\":\"卷甲.png\"", sent);
             Assert.DoesNotContain("01#1", sent);
             DataRow left = enterDal.GetInfoDatacj("801", "802", "803", "flag=0", "805").Rows.Cast<DataRow>().Single();
             Assert.Equal("0899", left["ExamCode"].ToString());

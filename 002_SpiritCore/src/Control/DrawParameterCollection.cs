@@ -32,13 +32,13 @@ namespace Spirit.Core.Control
         /// <returns></returns>
         public Graph CreateGraphByType(string name)
         {
-            // An unknown name throws KeyNotFoundException. The preset width is not copied, so
-            // BorderWidth stays 0 and the pen draws one pixel wide.
+            // An unknown name throws KeyNotFoundException.
             var temp = this[name];
             Graph graph = new Graph()
             {
                 Color = temp.Color,
                 Brush = temp.Brush,
+                BorderWidth = temp.Width,
                 Fill = temp.Fill,
                 AutoResizeable = temp.AutoResizeable,
                 CanDoubleClick = temp.CanDoubleClick,

@@ -167,7 +167,7 @@ namespace Spirit.Core.Control
         /// <param name="scale"></param>
         public void Draw(Graphics graphics, float scale)
         {
-            // The pen is created on every draw and is not disposed here.
+            // The pen is created on every draw and disposed at its end.
             Pen pen = new Pen(Color, BorderWidth);
             RectangleF rect = ZoomRectangleF(scale);
             if (Fill)
@@ -191,6 +191,7 @@ namespace Spirit.Core.Control
             {
                 graphics.FillRectangles(Brushes.Black, ZoomBlock(scale));
             }
+            pen.Dispose();
         }
         /// <summary>
         /// Eight 8x8 handles centred on the corners and edge midpoints of the scaled rectangle, in

@@ -428,10 +428,14 @@ namespace Spirit.Core.Control
 			//设置绘画框的大小
 			drawingGraph = new RectangleF(mouseDownEventArgs.X, mouseDownEventArgs.Y, e.X - mouseDownEventArgs.X,
 				e.Y - mouseDownEventArgs.Y);
-			//当绘画框为空或为负时不做任何操作
+			//当绘画框为空或为负时不保留绘画框，不做任何操作
 			if (drawingGraph.IsEmpty || drawingGraph.X < 0 || drawingGraph.Y < 0 || drawingGraph.Width < 0 ||
 			    drawingGraph.Height < 0)
+			{
+				drawingGraph = RectangleF.Empty;
+				Invalidate();
 				return;
+			}
 			//当MouseDrawing不为空时执行事件
 			if (MouseDrawing != null)
 				MouseDrawing(this, e);
@@ -485,6 +489,9 @@ namespace Spirit.Core.Control
 			//如图形类型不为空时执行图形绘制
 			if (!string.IsNullOrEmpty(GraphType))
 			{
+				//绘画框为空时不添加图形
+				if (drawingGraph.IsEmpty)
+					return;
 				Graph graph = graphTypes.CreateGraphByType(GraphType);
 				// Regions are stored in unzoomed image coordinates. Example: a box at X 200 drawn
 				// at zoom 2 is stored at X 100.
@@ -941,9 +948,8 @@ namespace Spirit.Core.Control
 					// separate array.
 					this.graphs.Remove(graph);
 				}
-				// The display is rebuilt from the original image without resizing, so it appears
-				// at scale 1 whatever ZoomScale holds.
-				Image = (Image<Gray, byte>)originalImage.Clone();
+				// The display is rebuilt from the original image at the current ZoomScale.
+				Image = originalImage.Resize(ZoomScale, Inter.Cubic);
 				Invalidate();
 			}
 		}

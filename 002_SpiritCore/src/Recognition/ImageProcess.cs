@@ -40,13 +40,17 @@ namespace Spirit.Core.Recognition
 
             // Angle in degrees of the least-squares line through the dark pixels; region
             // coordinates are enough because only the slope matters. An empty or perfectly
-            // vertical point set divides by zero and yields NaN.
+            // vertical point set divides by zero and yields NaN; the page is then left as it is.
             double rotate = MinSquare(ptsLine.ToArray());
+            if (double.IsNaN(rotate))
+            {
+                return;
+            }
             Mat warp = new Mat();
             // Rotates about the page centre by the fitted angle with scale 1, writing back into
-            // src so callers see the straightened page.
+            // src so callers see the straightened page; the uncovered corners become white.
             CvInvoke.GetRotationMatrix2D(new PointF(src.Width / 2, src.Height / 2), rotate, 1, warp);
-            CvInvoke.WarpAffine(src, src, warp, src.Size, Emgu.CV.CvEnum.Inter.Cubic, Emgu.CV.CvEnum.Warp.FillOutliers, Emgu.CV.CvEnum.BorderType.Wrap, new MCvScalar(255, 255, 255));
+            CvInvoke.WarpAffine(src, src, warp, src.Size, Emgu.CV.CvEnum.Inter.Cubic, Emgu.CV.CvEnum.Warp.FillOutliers, Emgu.CV.CvEnum.BorderType.Constant, new MCvScalar(255, 255, 255));
         }
 
         public static bool FindCenter(Image<Gray, byte> src, Graph[] shapes, float square = 100)
@@ -183,9 +187,8 @@ namespace Spirit.Core.Recognition
         {
             float ratioS = (float)size.Width / size.Height;
             float ratioT = (float)src.Width / src.Height;
-            // Only a target that is narrower than the template by more than the tolerance is
-            // rejected; a wider target passes this check.
-            if (ratioS - ratioT > ratio)
+            // A target narrower or wider than the template by more than the tolerance is rejected.
+            if (Math.Abs(ratioS - ratioT) > ratio)
             {
                 return "-1:目标图像长宽比异常";
             }
@@ -275,7 +278,10 @@ namespace Spirit.Core.Recognition
             Mat matResult = new Mat();
             using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(data)))
             {
-                matSearch = new Image<Gray, byte>(new Bitmap(ms)).Mat;
+                using (Bitmap bitmap = new Bitmap(ms))
+                {
+                    matSearch = new Image<Gray, byte>(bitmap).Mat;
+                }
             }
             // Searches the whole page, not just the region, so the match may lie outside the
             // configured box.

@@ -147,9 +147,8 @@ namespace Spirit.UI.Code
                 HttpWebRequest hwr = (HttpWebRequest)HttpWebRequest.Create(Url);
                 hwr.Method = "POST";
                 hwr.ContentType = "application/x-www-form-urlencoded";
-                Encoding encoding = Encoding.ASCII;
-                // Encoding.ASCII turns each non-ASCII character into '?', so the byte count equals
-                // the character count.
+                Encoding encoding = Encoding.UTF8;
+                // ContentLength is the byte count, which for Chinese text exceeds the character count.
                 byte[] postdata = encoding.GetBytes(Jsonparam);
                 hwr.ContentLength = postdata.Length;
                 try

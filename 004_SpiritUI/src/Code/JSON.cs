@@ -6,6 +6,7 @@ using System.IO;
 using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
 using System.Data;
+using Newtonsoft.Json;
 
 namespace Spirit.UI.Code
 {
@@ -117,13 +118,13 @@ namespace Spirit.UI.Code
                                     // full form, with its slashes flipped.
                                     string Imageurl = dt.Rows[i][column.ColumnName].ToString().Trim().Replace(basepath, "");
                                     Imageurl = Imageurl.Replace("\\", "/");
-                                    jsonBuilder.Append("\"path\":\"" + Imageurl + "\"");
+                                    jsonBuilder.Append("\"path\":" + JsonConvert.ToString(Imageurl));
                                 }
                                 else
                                 {
-                                    // Every value is written as a trimmed string, whatever the
-                                    // column type.
-                                    jsonBuilder.Append("\"" + column.ColumnName + "\":\"" + dt.Rows[i][column.ColumnName].ToString().Trim() + "\"");
+                                    // Every value is written as a trimmed, escaped JSON string,
+                                    // whatever the column type.
+                                    jsonBuilder.Append("\"" + column.ColumnName + "\":" + JsonConvert.ToString(dt.Rows[i][column.ColumnName].ToString().Trim()));
                                 }
                             }
                             else
@@ -140,11 +141,11 @@ namespace Spirit.UI.Code
                                 {
                                     string Imageurl = dt.Rows[i][column.ColumnName].ToString().Trim().Replace(basepath, "");
                                     Imageurl = Imageurl.Replace("\\", "/");
-                                    jsonBuilder.Append("\"path\":\"" + Imageurl + "\"");
+                                    jsonBuilder.Append("\"path\":" + JsonConvert.ToString(Imageurl));
                                 }
                                 else
                                 {
-                                    jsonBuilder.Append("\"" + column.ColumnName + "\":\"" + dt.Rows[i][column.ColumnName].ToString().Trim() + "\"");
+                                    jsonBuilder.Append("\"" + column.ColumnName + "\":" + JsonConvert.ToString(dt.Rows[i][column.ColumnName].ToString().Trim()));
                                 }
                             }
                         }
@@ -170,11 +171,11 @@ namespace Spirit.UI.Code
                                 {
                                     string Imageurl = dt.Rows[i][column.ColumnName].ToString().Trim().Replace(basepath, "");
                                     Imageurl = Imageurl.Replace("\\", "/");
-                                    jsonBuilder.Append("\"path\":\"" + Imageurl + "\"");
+                                    jsonBuilder.Append("\"path\":" + JsonConvert.ToString(Imageurl));
                                 }
                                 else
                                 {
-                                    jsonBuilder.Append("\"" + column.ColumnName + "\":\"" + dt.Rows[i][column.ColumnName].ToString().Trim() + "\"");
+                                    jsonBuilder.Append("\"" + column.ColumnName + "\":" + JsonConvert.ToString(dt.Rows[i][column.ColumnName].ToString().Trim()));
                                 }
                             }
                             else
@@ -191,11 +192,11 @@ namespace Spirit.UI.Code
                                 {
                                     string Imageurl = dt.Rows[i][column.ColumnName].ToString().Trim().Replace(basepath, "");
                                     Imageurl = Imageurl.Replace("\\", "/");
-                                    jsonBuilder.Append("\"path\":\"" + Imageurl + "\"");
+                                    jsonBuilder.Append("\"path\":" + JsonConvert.ToString(Imageurl));
                                 }
                                 else
                                 {
-                                    jsonBuilder.Append("\"" + column.ColumnName + "\":\"" + dt.Rows[i][column.ColumnName].ToString().Trim() + "\"");
+                                    jsonBuilder.Append("\"" + column.ColumnName + "\":" + JsonConvert.ToString(dt.Rows[i][column.ColumnName].ToString().Trim()));
                                 }
                             }
                         }
