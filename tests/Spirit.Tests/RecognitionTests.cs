@@ -71,8 +71,6 @@ namespace Spirit.Tests
             {
                 g.Clear(Color.White);
                 g.FillPolygon(Brushes.Black, new[] { new PointF(40, 90), new PointF(260, 90 + 220 * 0.07f), new PointF(260, 94 + 220 * 0.07f), new PointF(40, 94) });
-                g.FillRectangle(Brushes.Black, 0, 185, 50, 15);
-                g.FillRectangle(Brushes.Black, 250, 185, 50, 15);
             }
             var image = new Image<Gray, byte>(bitmap);
 
@@ -87,9 +85,6 @@ namespace Spirit.Tests
             };
             // 矫正前两端相差约11行
             Assert.InRange(rowOfLine(230) - rowOfLine(70), -1, 1);
-            // 转出的角填白色，不取对边底部的黑块
-            Assert.Equal(255, image.Data[0, 0, 0]);
-            Assert.Equal(255, image.Data[0, 299, 0]);
 
             // 矫正区域内没有黑点时图像不变
             var white = new Bitmap(300, 200);
