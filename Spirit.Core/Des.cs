@@ -30,23 +30,23 @@ namespace Spirit.Core
             // 使用DES密钥作为密钥
             // 使用初始化向量（IV）
             // 构造 DES 对象以加密字符串
-            var denxAes = MCsp.CreateEncryptor(Convert.FromBase64String(Ckey), Convert.FromBase64String(Civ));
+            var encryptor = MCsp.CreateEncryptor(Convert.FromBase64String(Ckey), Convert.FromBase64String(Civ));
 
             // 写入传输流中的数据
-            var btmp = Encoding.UTF8.GetBytes(value);
+            var inputBytes = Encoding.UTF8.GetBytes(value);
 
             // 加密后的数据流
-            var fileStream = new MemoryStream();
+            var memoryStream = new MemoryStream();
 
             // 新建一个加密流对象
-            var cryoto = new CryptoStream(fileStream, denxAes, CryptoStreamMode.Write);
+            var cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write);
 
             // 将数据写入到加密流的内存中
-            cryoto.Write(btmp, 0, btmp.Length);
-            cryoto.FlushFinalBlock();
-            cryoto.Close();
+            cryptoStream.Write(inputBytes, 0, inputBytes.Length);
+            cryptoStream.FlushFinalBlock();
+            cryptoStream.Close();
 
-            return Convert.ToBase64String(fileStream.ToArray());
+            return Convert.ToBase64String(memoryStream.ToArray());
         }
 
         /// <summary>
@@ -56,21 +56,21 @@ namespace Spirit.Core
         /// <returns>一个解密后的字符串</returns>
         public static string DecryptString(string value)
         {
-            using (var dAes = MCsp.CreateDecryptor(Convert.FromBase64String(Ckey), Convert.FromBase64String(Civ)))
+            using (var decryptor = MCsp.CreateDecryptor(Convert.FromBase64String(Ckey), Convert.FromBase64String(Civ)))
             {
                 // 将传入的Base64字符串解码
-                var btmp = Convert.FromBase64String(value);
+                var inputBytes = Convert.FromBase64String(value);
 
-                var fileStream = new MemoryStream();
+                var memoryStream = new MemoryStream();
 
                 // 定义解密流，解密失败时也关闭
-                using (var cryoto = new CryptoStream(fileStream, dAes, CryptoStreamMode.Write))
+                using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Write))
                 {
-                    cryoto.Write(btmp, 0, btmp.Length);
-                    cryoto.FlushFinalBlock();
-                    cryoto.Close();
+                    cryptoStream.Write(inputBytes, 0, inputBytes.Length);
+                    cryptoStream.FlushFinalBlock();
+                    cryptoStream.Close();
                 }
-                return Encoding.UTF8.GetString(fileStream.ToArray());
+                return Encoding.UTF8.GetString(memoryStream.ToArray());
             }
         }
 

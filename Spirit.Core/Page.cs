@@ -90,7 +90,7 @@ namespace Spirit.Core
                 string[] condition = ScoreOptionLength.Split('|');
                 // Same grouping rule as Result.GetScores: distinct third '-' field among non-empty
                 // entries.
-                return condition.Where(x => !string.IsNullOrEmpty(x)).GroupBy(x => x.Split('-')[2]).ToArray().Length; ;
+                return condition.Where(x => !string.IsNullOrEmpty(x)).GroupBy(x => x.Split('-')[2]).ToArray().Length;
             }
         }
         /// <summary>

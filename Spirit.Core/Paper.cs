@@ -171,23 +171,23 @@ namespace Spirit.Core
                         result.Ab = "B";
                     }
                 }
-                var numberValueMaxName = new Dictionary<string, string>();
+                var filledNumberValues = new Dictionary<string, string>();
                 foreach (Graph graph in page.Test)
                 {
                     // Info must have the form "name-value". Any graph without a '-' throws at
                     // index 1.
                     var graphSplitInfoName = graph.Info.ToString().Split('-')[0];
                     var graphSplitInfoValue = graph.Info.ToString().Split('-')[1];
-                    if (!numberValueMaxName.ContainsKey(graphSplitInfoName))
+                    if (!filledNumberValues.ContainsKey(graphSplitInfoName))
                     {
-                        numberValueMaxName.Add(graphSplitInfoName, "");
+                        filledNumberValues.Add(graphSplitInfoName, "");
                     }
                     var computeResult = ImageProcess.Compute(src, graph.Rectangle, percent, "", "");
                     var isFill = computeResult > threshold;
                     if (isFill)
                     {
                         graph.Color = System.Drawing.Color.Blue;
-                        numberValueMaxName[graphSplitInfoName] += graphSplitInfoValue;
+                        filledNumberValues[graphSplitInfoName] += graphSplitInfoValue;
                     }
                     else
                     {
@@ -196,19 +196,19 @@ namespace Spirit.Core
                 }
                 // Builds one character per name in first-seen order: "#" when no bubble is filled,
                 // ">" when more than one is filled, and otherwise the filled value.
-                foreach (var graphSplitInfoName in numberValueMaxName.Keys)
+                foreach (var graphSplitInfoName in filledNumberValues.Keys)
                 {
-                    if (string.IsNullOrEmpty(numberValueMaxName[graphSplitInfoName]))
+                    if (string.IsNullOrEmpty(filledNumberValues[graphSplitInfoName]))
                     {
                         result.Number += "#";
                     }
-                    else if (numberValueMaxName[graphSplitInfoName].Length > 1)
+                    else if (filledNumberValues[graphSplitInfoName].Length > 1)
                     {
                         result.Number += ">";
                     }
                     else
                     {
-                        result.Number += numberValueMaxName[graphSplitInfoName];
+                        result.Number += filledNumberValues[graphSplitInfoName];
                     }
                 }
                 #region //选择题识别
@@ -217,15 +217,15 @@ namespace Spirit.Core
                     // Only questions listed in objectiveItem are read. Every other objective graph
                     // is skipped and keeps its previous colour.
                     var objective = EffectiveItem(objectiveItem);
-                    var objectiveValueMaxName = new Dictionary<string, string>();
+                    var objectiveDarkness = new Dictionary<string, string>();
                     foreach (Graph graph in page.Objective)
                     {
                         var num = graph.Info.ToString().Split('-')[0];
                         if (objective.Keys.Contains(num))
                         {
                             var name = graph.Info.ToString().Split('-')[1];
-                            var maxScore = ImageProcess.Compute(src, graph.Rectangle, percent, num, name);
-                            var isFill = maxScore > threshold;
+                            var darkness = ImageProcess.Compute(src, graph.Rectangle, percent, num, name);
+                            var isFill = darkness > threshold;
                             graph.Color = System.Drawing.Color.Blue;
                             if (isFill)
                             {
@@ -236,12 +236,12 @@ namespace Spirit.Core
                                     // Stores the darkness values in the same order as the letters
                                     // appended to result.Objective, so EffectiveValue can pair
                                     // them by position.
-                                    objectiveValueMaxName[num] += "," + maxScore;
+                                    objectiveDarkness[num] += "," + darkness;
                                 }
                                 else
                                 {
                                     result.Objective.Add(num, name);
-                                    objectiveValueMaxName.Add(num, maxScore.ToString());
+                                    objectiveDarkness.Add(num, darkness.ToString());
                                 }
                             }
                         }
@@ -257,8 +257,8 @@ namespace Spirit.Core
                         if (value.Length != 1)
                         {
                             var isSingle = objective[key];
-                            var distinguish = EffectiveValue(objectiveValueMaxName[key], value, singleDiff, multiDiff, isSingle);
-                            foreach (var graph in page.Objective.Where(x => x.Info.ToString().StartsWith(key.ToString() + "-")))
+                            var distinguish = EffectiveValue(objectiveDarkness[key], value, singleDiff, multiDiff, isSingle);
+                            foreach (var graph in page.Objective.Where(x => x.Info.ToString().StartsWith(key + "-")))
                             {
                                 var name = graph.Info.ToString().Split('-')[1];
                                 graph.Color = distinguish.Contains(name) ? System.Drawing.Color.Red : System.Drawing.Color.Blue;
@@ -327,7 +327,7 @@ namespace Spirit.Core
         /// </summary>
         private static Dictionary<string, bool> EffectiveItem(string[] src)
         {
-            Dictionary<string, bool> obj = new Dictionary<string, bool>();
+            Dictionary<string, bool> items = new Dictionary<string, bool>();
             if (src.Length > 0)
             {
                 foreach (string item in src)
@@ -338,11 +338,11 @@ namespace Spirit.Core
                     bool isSingle = itemAttr[2] == "单选";
                     for (int i = numberStart; i <= numberEnd; i++)
                     {
-                        obj.Add(i.ToString(), isSingle);
+                        items.Add(i.ToString(), isSingle);
                     }
                 }
             }
-            return obj;
+            return items;
         }
 
         /// <summary>
@@ -362,10 +362,10 @@ namespace Spirit.Core
             }
             // For example, with darkness values 150, 140 and 110 and singleDiff = 20, the cutoff
             // is 130, so the first two options are kept.
-            int diff = isSingle ? intMax - singleDiff : intMax - multiDiff;
+            int cutoff = isSingle ? intMax - singleDiff : intMax - multiDiff;
             for (int j = 0; j < intArray.Length; j++)
             {
-                if (intArray[j] > diff)
+                if (intArray[j] > cutoff)
                 {
                     distinguish += value.Substring(j, 1);
                 }

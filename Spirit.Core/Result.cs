@@ -41,16 +41,15 @@ namespace Spirit.Core
             // The groups are the distinct third fields of the "a-b-c" entries, in first-seen order;
             // each holds the positions of its entries, so entries sharing a group id join one group.
             var groups = Enumerable.Range(0, condition.Length).GroupBy(k => condition[k].Split('-')[2]).ToArray();
-            int num = groups.Length;
-            string [] scores = new string[num];
+            string [] scores = new string[groups.Length];
             for (int i = 0; i < scores.Length; i++)
             {
                 string str = "";
                 foreach (int k in groups[i])
                 {
                     // An entry's scores start after those of all earlier entries, b of them each.
-                    string ss= condition[k];
-                    var length = Convert.ToInt32(ss.Split('-')[1]);
+                    string entry= condition[k];
+                    var length = Convert.ToInt32(entry.Split('-')[1]);
                     var start = condition.Take(k).Sum(x => Convert.ToInt32(x.Split('-')[1]));
                     for (int j = 0; j < length; j++)
                     {
@@ -99,7 +98,7 @@ namespace Spirit.Core
                 {
                     // Blanks only at either end are dropped; a blank left in the middle makes the
                     // whole group "#".
-                    string str = CheckChar(scores[i]);
+                    string str = TrimBlanks(scores[i]);
                     if (str.Contains("#"))
                     {
                         scores[i] = "#";
@@ -114,7 +113,7 @@ namespace Spirit.Core
             return scores;
         }
 
-        private string CheckChar(string src)
+        private string TrimBlanks(string src)
         {
             while (src.StartsWith("#"))
             {

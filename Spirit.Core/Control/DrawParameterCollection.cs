@@ -13,18 +13,18 @@ namespace Spirit.Core.Control
 
         public void Add(string type, Color color, float width, SolidBrush brush, bool fill = false, bool autoResizeable = false, bool canDoubleClick = false, bool isDrawOnImage = false, bool isRead = false)
         {
-            DrawParameter temp = new DrawParameter();
-            temp.Type = type;
-            temp.Color = color;
-            temp.Brush = brush;
-            temp.Width = width;
-            temp.Fill = fill;
-            temp.AutoResizeable = autoResizeable;
-            temp.CanDoubleClick = canDoubleClick;
-            temp.IsDrawOnImage = isDrawOnImage;
-            temp.IsRead = isRead;
+            DrawParameter parameter = new DrawParameter();
+            parameter.Type = type;
+            parameter.Color = color;
+            parameter.Brush = brush;
+            parameter.Width = width;
+            parameter.Fill = fill;
+            parameter.AutoResizeable = autoResizeable;
+            parameter.CanDoubleClick = canDoubleClick;
+            parameter.IsDrawOnImage = isDrawOnImage;
+            parameter.IsRead = isRead;
             // Dictionary.Add throws on a duplicate type name.
-            this.Add(temp.Type, temp);
+            this.Add(parameter.Type, parameter);
         }
         /// <summary>
         /// 通过类型创建对应的GraghType(默认参数)
@@ -33,18 +33,18 @@ namespace Spirit.Core.Control
         public Graph CreateGraphByType(string name)
         {
             // An unknown name throws KeyNotFoundException.
-            var temp = this[name];
+            var parameter = this[name];
             Graph graph = new Graph()
             {
-                Color = temp.Color,
-                Brush = temp.Brush,
-                BorderWidth = temp.Width,
-                Fill = temp.Fill,
-                AutoResizeable = temp.AutoResizeable,
-                CanDoubleClick = temp.CanDoubleClick,
-                Type = temp.Type,
-                IsDrawOnImage = temp.IsDrawOnImage,
-                IsRead = temp.IsRead,
+                Color = parameter.Color,
+                Brush = parameter.Brush,
+                BorderWidth = parameter.Width,
+                Fill = parameter.Fill,
+                AutoResizeable = parameter.AutoResizeable,
+                CanDoubleClick = parameter.CanDoubleClick,
+                Type = parameter.Type,
+                IsDrawOnImage = parameter.IsDrawOnImage,
+                IsRead = parameter.IsRead,
                 Name = Guid.NewGuid().ToString()
             };
             return graph;

@@ -235,8 +235,7 @@ namespace Spirit.Core.Control
         public bool BlockContains(PointF point, float scale)
         {
             // Hit-testing takes a point in scaled (screen) coordinates, not image coordinates.
-            var list = ZoomBlock(scale).Where(x => x.Contains(point));
-            return list.Count() > 0;
+            return ZoomBlock(scale).Where(x => x.Contains(point)).Count() > 0;
         }
         /// <summary>
         /// 获取点位于调整块的哪个方向
@@ -248,10 +247,10 @@ namespace Spirit.Core.Control
         {
             // Handles can overlap on a small rectangle; the first match in array order wins, so NW
             // takes precedence over N.
-            var temp = ZoomBlock(scale);
-            for (int i = 0; i < temp.Length; i++)
+            var blocks = ZoomBlock(scale);
+            for (int i = 0; i < blocks.Length; i++)
             {
-                if (temp[i].Contains(point))
+                if (blocks[i].Contains(point))
                 {
                     switch (i)
                     {

@@ -8,8 +8,7 @@ namespace Spirit.Core.Control
         {
             // Gives a letter from key plus a one-based number, e.g. key 1, index 0 gives "B1";
             // keys above 57 fall outside ASCII.
-            string tempkey = new ASCIIEncoding().GetString(new[] { (byte)(65 + key) }) + (index + 1);
-            return tempkey;
+            return new ASCIIEncoding().GetString(new[] { (byte)(65 + key) }) + (index + 1);
         }
     }
 }

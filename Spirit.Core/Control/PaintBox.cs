@@ -727,9 +727,9 @@ namespace Spirit.Core.Control
 				//左上角
 				var locationPoint = new PointF(Math.Min(startPoint.X, endPoint.X), Math.Min(startPoint.Y, endPoint.Y));
 				//右下角
-				var coefficientPoint = new PointF(Math.Max(startPoint.X, endPoint.X), Math.Max(startPoint.Y, endPoint.Y));
+				var bottomRightPoint = new PointF(Math.Max(startPoint.X, endPoint.X), Math.Max(startPoint.Y, endPoint.Y));
 				//长宽尺寸
-				var sizeF = new SizeF(coefficientPoint.X - locationPoint.X, coefficientPoint.Y - locationPoint.Y);
+				var sizeF = new SizeF(bottomRightPoint.X - locationPoint.X, bottomRightPoint.Y - locationPoint.Y);
 				// Taking the min and max of the two corners keeps the size non-negative when the
 				// cursor crosses the fixed corner. Example: corners (50,40) and (30,10) give a
 				// rectangle at (30,10) with size 20x30.
@@ -741,9 +741,9 @@ namespace Spirit.Core.Control
 				//左上角
 				var locationPoint = new PointF(startPoint.X, Math.Min(startPoint.Y, endPoint.Y));
 				//右下角
-				var coefficientPoint = new PointF(startPoint.X, Math.Max(startPoint.Y, endPoint.Y));
+				var bottomRightPoint = new PointF(startPoint.X, Math.Max(startPoint.Y, endPoint.Y));
 				//长宽尺寸
-				var sizeF = new SizeF(width, coefficientPoint.Y - locationPoint.Y);
+				var sizeF = new SizeF(width, bottomRightPoint.Y - locationPoint.Y);
 				return new RectangleF(locationPoint, sizeF);
 			}
 			//如果高度不是0
@@ -752,9 +752,9 @@ namespace Spirit.Core.Control
 				//左上角
 				var locationPoint = new PointF(Math.Min(startPoint.X, endPoint.X), startPoint.Y);
 				//右下角
-				var coefficientPoint = new PointF(Math.Max(startPoint.X, endPoint.X), startPoint.Y);
+				var bottomRightPoint = new PointF(Math.Max(startPoint.X, endPoint.X), startPoint.Y);
 				//长宽尺寸
-				var sizeF = new SizeF(coefficientPoint.X - locationPoint.X, height);
+				var sizeF = new SizeF(bottomRightPoint.X - locationPoint.X, height);
 				return new RectangleF(locationPoint, sizeF);
 			}
 			// This is reached only when both width and height are nonzero.
@@ -809,7 +809,7 @@ namespace Spirit.Core.Control
 			Image = image;
 			// A separate copy is kept as the unzoomed source. Every zoom is resized from this
 			// copy, so repeated zooming does not pile up resampling loss.
-			OriginalImage = (Image<Gray, byte>)image.Clone();
+			OriginalImage = image.Clone();
 			Graphs.Size = image.Size;
 		}
 
@@ -904,7 +904,7 @@ namespace Spirit.Core.Control
 				Invalidate();
 			}
 			//当前按键为加号，选择图像集 宽度和高度增加1个单位
-			if (e.KeyCode == Keys.Add || e.KeyValue == 187)
+			if (e.KeyCode == Keys.Add || e.KeyCode == Keys.Oemplus)
 			{
 				foreach (Graph graph in Graphs.Selected)
 				{
@@ -916,7 +916,7 @@ namespace Spirit.Core.Control
 				Invalidate();
 			}
 			//当前按键为减号，选择图像集 宽度和高度减少1个单位
-			if (e.KeyCode == Keys.Subtract || e.KeyValue == 189)
+			if (e.KeyCode == Keys.Subtract || e.KeyCode == Keys.OemMinus)
 			{
 				foreach (Graph graph in Graphs.Selected)
 				{

@@ -214,8 +214,7 @@ namespace Spirit.Core.Control
             {
                 var page = this.TabPages[n] as PaintPage;
                 page.PaintBox.LoadImage(new Image<Gray, byte>(files[n]));
-                var newPage = new Page { Name = page.Name, Graphs = page.PaintBox.Graphs };
-                this.Paper.Pages.Add(page.Name, newPage);
+                this.Paper.Pages.Add(page.Name, new Page { Name = page.Name, Graphs = page.PaintBox.Graphs });
             }
         }
 
@@ -225,14 +224,14 @@ namespace Spirit.Core.Control
         /// <param name="tmPaper">试卷定义</param>
         /// <param name="files">数据文件</param>
         /// <param name="set">密集编码的条形码数据</param>
-        /// <param name="signelDiff">填涂浓度阈值</param>
+        /// <param name="singleDiff">填涂浓度阈值</param>
         /// <param name="multiDiff">附属区域浓度阈值</param>
-        public void LoadPage(Paper tmPaper, string[] files, string[] set, int signelDiff, int multiDiff)
+        public void LoadPage(Paper tmPaper, string[] files, string[] set, int singleDiff, int multiDiff)
         {
             this.paper = tmPaper;
             if (this.mode == PaintTabMode.Distinguish)
             {
-                this.paper.SingleObjectiveThreshold = signelDiff;
+                this.paper.SingleObjectiveThreshold = singleDiff;
                 this.paper.MultipleObjectiveThreshold = multiDiff;
 
                 if (this.TabPages.Count != tmPaper.Length)

@@ -72,10 +72,10 @@ namespace Spirit.Core.Recognition
                 CvInvoke.FindContours(tMat, contours, null, Emgu.CV.CvEnum.RetrType.External, Emgu.CV.CvEnum.ChainApproxMethod.ChainApproxSimple);
                 // Hierarchy column 3 is the parent index; only contours that sit inside another
                 // contour are considered, so the mark's outer frame or page edge is skipped.
-                int[,] heirachy = CvInvoke.FindContourTree(tMat, contours, Emgu.CV.CvEnum.ChainApproxMethod.ChainApproxSimple);
+                int[,] hierarchy = CvInvoke.FindContourTree(tMat, contours, Emgu.CV.CvEnum.ChainApproxMethod.ChainApproxSimple);
                 for (int j = 0; j < contours.Size; j++)
                 {
-                    int c = heirachy[j, 3];
+                    int c = hierarchy[j, 3];
                     if (c >= 0)
                     {
                         RotatedRect rect = CvInvoke.MinAreaRect(contours[j]);
@@ -126,8 +126,7 @@ namespace Spirit.Core.Recognition
             Rectangle rect = CvInvoke.BoundingRectangle(new Emgu.CV.Util.VectorOfPoint(ptsAll.ToArray()));
             // Shrinks the bounding box by one pixel on each side; for a 100 by 40 box at (5,5) in
             // a region at (200,300) the result is (206,306) sized 98 by 38.
-            Rectangle rect1 = new Rectangle(location.X + rect.X + 1, location.Y + rect.Y + 1, rect.Width - 2, rect.Height - 2);
-            shape.RectangleF = rect1;
+            shape.RectangleF = new Rectangle(location.X + rect.X + 1, location.Y + rect.Y + 1, rect.Width - 2, rect.Height - 2);
 
 
 
@@ -244,10 +243,10 @@ namespace Spirit.Core.Recognition
             Emgu.CV.Util.VectorOfVectorOfPoint contours = new Emgu.CV.Util.VectorOfVectorOfPoint();
             CvInvoke.Threshold(region, region, 150, 255, Emgu.CV.CvEnum.ThresholdType.Binary);
             CvInvoke.Dilate(region, region, CvInvoke.GetStructuringElement(Emgu.CV.CvEnum.ElementShape.Cross, new Size(3, 3), new Point(-1, -1)), new Point(-1, -1), 1, Emgu.CV.CvEnum.BorderType.Reflect101, new MCvScalar(0, 0, 0));
-            int[,] heirachy = CvInvoke.FindContourTree(region, contours, Emgu.CV.CvEnum.ChainApproxMethod.ChainApproxSimple);
+            int[,] hierarchy = CvInvoke.FindContourTree(region, contours, Emgu.CV.CvEnum.ChainApproxMethod.ChainApproxSimple);
             for (int j = 0; j < contours.Size; j++)
             {
-                int c = heirachy[j, 3];
+                int c = hierarchy[j, 3];
                 if (c >= 0)
                 {
                     RotatedRect rect = CvInvoke.MinAreaRect(contours[j]);
