@@ -24,8 +24,8 @@ namespace Spirit.DAL {
                 // "1=2" returns no rows, so this query only reads the column list. Columns named
                 // by a number are answer items.
                 string sql = "SELECT * FROM  {0} WHERE flag='0' AND 1=2";
-                DataTable dt1 = db.ExecuteDataTable(string.Format(sql, TableName(gradeId,subjectId, cardId,nameId)));
-                foreach(DataColumn dc in dt1.Columns) {
+                DataTable dt = db.ExecuteDataTable(string.Format(sql, TableName(gradeId,subjectId, cardId,nameId)));
+                foreach(DataColumn dc in dt.Columns) {
                     int i = 0;
                     if(int.TryParse(dc.ColumnName, out i)) {
                         whText += string.Format(" [{0}]='#' or", i);
@@ -45,10 +45,10 @@ namespace Spirit.DAL {
                 // ends in "or" and is trimmed and wrapped, even with no single-choice column.
                 whText = " 1=2 or";
                 string sql = "SELECT * FROM  {0} WHERE 1=2";
-                DataTable dt1 = db.ExecuteDataTable(string.Format(sql, TableName(gradeId,subjectId, cardId,nameId)));
+                DataTable dt = db.ExecuteDataTable(string.Format(sql, TableName(gradeId,subjectId, cardId,nameId)));
 
                 DataTable hDt = new SettingsDAL().HistorySettingsInfo(gradeId,subjectId,cardId,nameId);
-                foreach(DataColumn dc in dt1.Columns) {
+                foreach(DataColumn dc in dt.Columns) {
                     int i = 0;
                     if(int.TryParse(dc.ColumnName, out i)) {
                         // Every numeric column needs a matching itemIndex row in the history
@@ -72,9 +72,7 @@ namespace Spirit.DAL {
                 whText = " flag='0' and checked='1'";
             }
             sb.Append("SELECT * FROM  {0} WHERE {1} order by CheckDate desc");
-            string sn = string.Format(sb.ToString(), TableName(gradeId, subjectId,cardId,nameId), whText);
-
-            return db.ExecuteDataTable(sn);
+            return db.ExecuteDataTable(string.Format(sb.ToString(), TableName(gradeId, subjectId,cardId,nameId), whText));
         }
         public int UpdateItem(string gradeId,string subjectId,string cardId,string  id,string index,string value,string nameId) {
             // Setting checkdate moves the corrected row to the top of the CheckDate desc ordering.

@@ -69,7 +69,7 @@ namespace Spirit.DAL
         /// 获取历史记录中的科目
         /// </summary>
         /// <returns></returns>
-        public DataTable HistorySubjectWidthDefault(string gradeId)
+        public DataTable HistorySubjectWithDefault(string gradeId)
         {
             ParameterCollection pc = new ParameterCollection();
             pc.Add("@gid", gradeId);
@@ -223,7 +223,7 @@ namespace Spirit.DAL
         /// <param name="cardId"></param>
         /// <param name="cardId"></param>
         /// <returns></returns>
-        public System.Data.DataTable GetInfoDataJosn(string gradeId, string subjectId, string cardId, string flag, string nameId)
+        public System.Data.DataTable GetInfoDataJson(string gradeId, string subjectId, string cardId, string flag, string nameId)
         {
             string tablename = string.Format("Current_{0}_{1}_{2}_{3}", gradeId, subjectId, cardId, nameId);
             string sorder = "id asc";
@@ -266,14 +266,13 @@ namespace Spirit.DAL
             if (!string.IsNullOrEmpty(objResult))
                 objResult = "," + objResult;
             DataRow[] rows = dt.Select("code='"+ (num ?? "").Replace("'", "''") +"' and year_id='"+ (gradeId ?? "").Replace("'", "''") +"'");
-            string sn = subject;
-            string parent_grade = "";
+            string stuCode = "";
             if (rows != null && rows.Length > 0)
             {
-                parent_grade = rows[0][1].ToString();
+                stuCode = rows[0][1].ToString();
             }
             string insertStr = "";
-            if (string.IsNullOrEmpty(parent_grade))
+            if (string.IsNullOrEmpty(stuCode))
             {
                 //此学生不在名单中
                 insertStr = "Insert Into " + tablename + "(checked,path,context,errormsg,flag,examcode,abType,score,sn" + objColumn + ",nid) Values"
@@ -299,9 +298,9 @@ namespace Spirit.DAL
             pc.Add("@num", num);
             pc.Add("@ab", ab);
             pc.Add("@s", score);
-            pc.Add("@sn", sn);
+            pc.Add("@sn", subject);
             pc.Add("@nid", nameId);
-            if (!string.IsNullOrEmpty(parent_grade))
+            if (!string.IsNullOrEmpty(stuCode))
             {
                 pc.Add("@name", rows[0][2].ToString());
                 pc.Add("@class", rows[0][4].ToString());
@@ -328,10 +327,10 @@ namespace Spirit.DAL
         /// <param name="subjectId"></param>
         /// <param name="cardId"></param>
         /// <returns></returns>
-        public bool IsExit(string gradeId, string subjectId, string cardId, string naemId)
+        public bool IsExist(string gradeId, string subjectId, string cardId, string nameId)
         {
             bool flag = true;
-            string sql = string.Format(@"SELECT count(0) FROM sqlite_master WHERE type='table' AND name='Current_{0}_{1}_{2}_{3}' ", gradeId, subjectId, cardId, naemId);
+            string sql = string.Format(@"SELECT count(0) FROM sqlite_master WHERE type='table' AND name='Current_{0}_{1}_{2}_{3}' ", gradeId, subjectId, cardId, nameId);
             if (Convert.ToInt32(db.ExecuteDataTable(sql).Rows[0][0]) == 0)
             {
                 flag = false;
@@ -346,9 +345,9 @@ namespace Spirit.DAL
         /// <param name="subjectId"></param>
         /// <param name="cardId"></param>
         /// <returns></returns>
-        public int ClearResult(string gradeId, string subjectId, string cardId, string naemId)
+        public int ClearResult(string gradeId, string subjectId, string cardId, string nameId)
         {
-            string sql = string.Format(@"delete from Current_{0}_{1}_{2}_{3}", gradeId, subjectId, cardId, naemId);
+            string sql = string.Format(@"delete from Current_{0}_{1}_{2}_{3}", gradeId, subjectId, cardId, nameId);
             return db.ExecuteNonQuery(sql);
         }
         /// <summary>
@@ -358,9 +357,9 @@ namespace Spirit.DAL
         /// <param name="subjectId"></param>
         /// <param name="cardId"></param>
         /// <returns></returns>
-        public int ClearErrorResult(string gradeId, string subjectId, string cardId, string naemId)
+        public int ClearErrorResult(string gradeId, string subjectId, string cardId, string nameId)
         {
-            string sql = string.Format(@"delete from Current_{0}_{1}_{2}_{3} where flag!=0", gradeId, subjectId, cardId, naemId);
+            string sql = string.Format(@"delete from Current_{0}_{1}_{2}_{3} where flag!=0", gradeId, subjectId, cardId, nameId);
             return db.ExecuteNonQuery(sql);
         }
 
@@ -494,7 +493,7 @@ namespace Spirit.DAL
                 flag = -6;
                 errorMsg = "考号错误";
             }
-            if (checkScore == "True" && Convert.ToDouble(sum) > Convert.ToDouble(dtSettings.Rows[0]["MaxScore"])) //主观题最高分
+            if (checkScore == "True" && sum > Convert.ToDouble(dtSettings.Rows[0]["MaxScore"])) //主观题最高分
             {
                 flag = -7;
                 errorMsg = "主观分错误";
@@ -502,12 +501,12 @@ namespace Spirit.DAL
             //更新操作
             if (!string.IsNullOrEmpty(id))
             {
-                object check1 = TakeChecked(tablename, id);
-                if (check1 == null)
+                object checkedValue = TakeChecked(tablename, id);
+                if (checkedValue == null)
                 {
-                    check1 = "0";
+                    checkedValue = "0";
                 }
-                check = check1.ToString();
+                check = checkedValue.ToString();
                 check = check == "True" ? "1" : "0";
             }
             InsertData(gid, sid, sname, cid, path, result, errorMsg, flag, num, sum.ToString(), objColumn, objResult, ab, check, ds,nid);
@@ -600,7 +599,7 @@ namespace Spirit.DAL
                 flag = -6;
                 errorMsg = "考号错误";
             }
-            if (checkScore == "True" && Convert.ToDouble(sum) > Convert.ToDouble(dtSettings.Rows[0]["MaxScore"])) //主观题最高分
+            if (checkScore == "True" && sum > Convert.ToDouble(dtSettings.Rows[0]["MaxScore"])) //主观题最高分
             {
                 flag = -7;
                 errorMsg = "主观分错误";
@@ -608,12 +607,12 @@ namespace Spirit.DAL
             //更新操作
             if (!string.IsNullOrEmpty(id))
             {
-                object check1 = TakeChecked(tablename, id);
-                if (check1 == null)
+                object checkedValue = TakeChecked(tablename, id);
+                if (checkedValue == null)
                 {
-                    check1 = "0";
+                    checkedValue = "0";
                 }
-                check = check1.ToString();
+                check = checkedValue.ToString();
                 check = check == "True" ? "1" : "0";
             }
 
@@ -645,8 +644,7 @@ namespace Spirit.DAL
             }
             string sql = "UPDATE " + tableName + " SET " + paramStr + " WHERE id=@id";
             pc.Add("@id", id);
-            int r1 = db.ExecuteNonQuery(sql, pc);
-            return r1;
+            return db.ExecuteNonQuery(sql, pc);
         }
 
         /// <summary>
@@ -756,13 +754,13 @@ namespace Spirit.DAL
                     }
                     foreach (DataRow row in dt.Rows)
                     {
-                        string setAnswer = row["ItemIndex"].ToString();
-                        string pickKey = r.Objective.ContainsKey(setAnswer) ? r.Objective[setAnswer] : "";
+                        string itemIndex = row["ItemIndex"].ToString();
+                        string answer = r.Objective.ContainsKey(itemIndex) ? r.Objective[itemIndex] : "";
                         sql = "update History_Settings set " + column + "=@key where historyId=@hid and itemIndex=@index";
                         ParameterCollection pc = new ParameterCollection();
-                        pc.Add("@key", pickKey);
+                        pc.Add("@key", answer);
                         pc.Add("@hid", id);
-                        pc.Add("@index", setAnswer);
+                        pc.Add("@index", itemIndex);
                         db.ExecuteNonQuery(sql, pc);
                     }
                 }
@@ -777,7 +775,7 @@ namespace Spirit.DAL
         /// <param name="gid"></param>
         /// <param name="sid"></param>
         /// <param name="cid"></param>
-        /// <param name="test"></param>
+        /// <param name="examCode"></param>
         /// <param name="flag"></param>
         /// <param name="ab"></param>
         /// <param name="score"></param>
@@ -785,12 +783,12 @@ namespace Spirit.DAL
         /// <param name="dt"></param>
         /// <param name="nid"></param>
         /// <returns></returns>
-        public int UpdateErrorPage(string gid, string sid, string cid, string test, string ab, string score, string id, DataTable dt, string nid,string strsql)
+        public int UpdateErrorPage(string gid, string sid, string cid, string examCode, string ab, string score, string id, DataTable dt, string nid,string strsql)
         {
             string tablename = string.Format("Current_{0}_{1}_{2}_{3}", gid, sid, cid, nid);
             string sql = "UPDATE " + tablename + " SET examCode=@test,abType=@ab,Name=@name,class=@class,grade=@grade,[Index]=@index,stucode=@stucode,flag={0},errormsg={1},score={2}," + strsql + " WHERE id=@id";
             string name = "";
-            string grade_code = "";
+            string className = "";
             string grade = "";
             string index = "";
             string stucode = "";
@@ -799,7 +797,7 @@ namespace Spirit.DAL
             if (dt.Rows.Count > 0)
             {
                 name = dt.Rows[0]["name"].ToString();
-                grade_code = dt.Rows[0]["grade"].ToString();
+                className = dt.Rows[0]["grade"].ToString();
                 grade = dt.Rows[0]["year_id"].ToString();
                 index = "";
                 stucode = dt.Rows[0]["Code"].ToString();
@@ -809,10 +807,10 @@ namespace Spirit.DAL
 
             sql = string.Format(sql, flag, errormsg, score);
             ParameterCollection pc = new ParameterCollection();
-            pc.Add("@test", test);
+            pc.Add("@test", examCode);
             pc.Add("@ab", ab);
             pc.Add("@name", name);
-            pc.Add("@class", grade_code);
+            pc.Add("@class", className);
             pc.Add("@grade", grade);
             pc.Add("@index", index);
             pc.Add("@stucode", stucode);
@@ -820,12 +818,12 @@ namespace Spirit.DAL
             db.ExecuteNonQuery(sql, pc);
             // 判断题目考号是否有重复
             ParameterCollection countPc = new ParameterCollection();
-            countPc.Add("@test", test);
+            countPc.Add("@test", examCode);
             bool isCorrect = Convert.ToInt32(db.ExecuteDataTable("select count(1) from " + tablename + " where examcode=@test and flag=0", countPc).Rows[0][0]) <= 1;
             if (!isCorrect)
             {
                 ParameterCollection dupPc = new ParameterCollection();
-                dupPc.Add("@test", test);
+                dupPc.Add("@test", examCode);
                 db.ExecuteNonQuery("Update " + tablename + " set flag='-9',errormsg='考号重复' where examcode=@test and flag='0'", dupPc);
             }
             return 1;

@@ -61,12 +61,10 @@ namespace Spirit.DAL
             historyId = Convert.ToInt32(db.ExecuteScalar("insert into History(GradeId,SubjectId,CardId,CheckAB,CheckScore,NumIndex,NumLength,settings,maxScore,scoreCount,NameId) Values(@gid,@sid,@cid,@cab,@cs,@ni,@nl,@set,@ms,@sc,@nid);select max(id) from History", p));
             // 获取所有答题区域的配置
             string inSql = "begin;";
-            string ss = length;
-            string sq = pageTypes;
 
             ParameterCollection ip = new ParameterCollection();
             ip.Add("@hsn", subName);
-            ip.Add("@hpt", sq);
+            ip.Add("@hpt", pageTypes);
             ip.Add("@hnid", nameId);
             int k = 0;
 
@@ -85,7 +83,7 @@ namespace Spirit.DAL
                 for (int i = start; i <= end; i++)
                 {
                     Current_Field += "[" + i + "] VARCHAR DEFAULT '#',";
-                    int len = GetLength(ss, i.ToString());
+                    int len = GetLength(length, i.ToString());
                     inSql += "insert into History_Settings(HistoryId,ItemIndex,ItemMaxScore,ItemPartScore,ItemType,ItemAnswer,ItemSubject,ItemChlidSubject,ItemLength,pageType,NameId) Values('" + historyId + "','" + i + "','" + maxS + "','" + partS + "',@pro" + k + ",'" + "" + "',@hsn,@sub" + k + ",'" + len + "',@hpt,@hnid);";
                 }
                 maxIndex = end;

@@ -98,10 +98,10 @@ namespace Spirit.DAL
             ParameterCollection p = new ParameterCollection();
             p.Add("@g", grade);
             int n = 0;
-            bool isNoCode = false;
-            bool isIndex = false;
-            if (data.Columns.Count > 3) isNoCode = true;
-            if (data.Columns.Count > 4) isIndex = true;
+            bool hasStuCode = false;
+            bool hasIndex = false;
+            if (data.Columns.Count > 3) hasStuCode = true;
+            if (data.Columns.Count > 4) hasIndex = true;
             foreach (DataRow dr in data.Rows)
             {
                 string examCode = (dr[0] ?? "").ToString();
@@ -111,12 +111,12 @@ namespace Spirit.DAL
                 }
                 string name = (dr[1] ?? "").ToString();
                 string stuCode = "";
-                if (isNoCode)
+                if (hasStuCode)
                     stuCode = (dr[3] ?? "").ToString();
                 string className = (dr[2] ?? "").ToString();
 
                 string index = "";
-                if (isIndex)
+                if (hasIndex)
                     index = (dr[4] ?? "").ToString();
 
                 sb.Append("insert into student(examcode,name,class,grade,[index],stucode) values(@e" + n + ",@n" + n + ",@c" + n + ",@g,@i" + n + ",@s" + n + ");");

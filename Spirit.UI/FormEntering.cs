@@ -55,7 +55,7 @@ namespace Spirit.UI
             dgvData.DataSource = null;
             while (dgvData.Columns.Count > 7)
                 dgvData.Columns.RemoveAt(7);
-            if (!enterDal.IsExit(gid, sid, cid, nid))
+            if (!enterDal.IsExist(gid, sid, cid, nid))
                 return;
             DataTable table = enterDal.GetInfoData(gid, sid, cid, "1=1", nid);
             foreach (DataColumn dc in table.Columns)
@@ -76,7 +76,7 @@ namespace Spirit.UI
             string sid = (cbxSubject.SelectedValue ?? "0").ToString();
             string cid = (cbxCard.SelectedValue ?? "0").ToString();
             string nid = (cbxName.SelectedValue ?? "0").ToString();
-            if (!enterDal.IsExit(gid, sid, cid, nid))
+            if (!enterDal.IsExist(gid, sid, cid, nid))
             {
                 MessageBox.Show("请先在标答录入中进行题目设置", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return false;

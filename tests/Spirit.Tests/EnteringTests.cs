@@ -76,7 +76,7 @@ namespace Spirit.Tests
                 Import(form, Folder("7001", "A", "A", "A"));
                 Assert.Contains("题目设置", answer.Text);
             }
-            Assert.False(new EnteringDAL().IsExit("701", "702", "705", "704"));
+            Assert.False(new EnteringDAL().IsExist("701", "702", "705", "704"));
         }
     }
 }
