@@ -34,11 +34,11 @@ namespace Spirit.UI
             this.dgvData = new System.Windows.Forms.DataGridView();
             this.Columnid = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnPaperType = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.ColumnName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ColumnItemIndex = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnAnswer = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnAnswer2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnMaxScore = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.ColumnMinScore = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ColumnPartScore = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnPoint = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnSD = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnCount = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -214,11 +214,11 @@ namespace Spirit.UI
             this.dgvData.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Columnid,
             this.ColumnPaperType,
-            this.ColumnName,
+            this.ColumnItemIndex,
             this.ColumnAnswer,
             this.ColumnAnswer2,
             this.ColumnMaxScore,
-            this.ColumnMinScore,
+            this.ColumnPartScore,
             this.ColumnPoint,
             this.ColumnSD,
             this.ColumnCount,
@@ -257,14 +257,14 @@ namespace Spirit.UI
             this.ColumnPaperType.ReadOnly = true;
             this.ColumnPaperType.Width = 80;
             // 
-            // ColumnName
+            // ColumnItemIndex
             // 
-            this.ColumnName.DataPropertyName = "ItemIndex";
-            this.ColumnName.FillWeight = 80.17767F;
-            this.ColumnName.HeaderText = "小题号";
-            this.ColumnName.Name = "ColumnName";
-            this.ColumnName.ReadOnly = true;
-            this.ColumnName.Width = 80;
+            this.ColumnItemIndex.DataPropertyName = "ItemIndex";
+            this.ColumnItemIndex.FillWeight = 80.17767F;
+            this.ColumnItemIndex.HeaderText = "小题号";
+            this.ColumnItemIndex.Name = "ColumnItemIndex";
+            this.ColumnItemIndex.ReadOnly = true;
+            this.ColumnItemIndex.Width = 80;
             // 
             // ColumnAnswer
             // 
@@ -288,13 +288,13 @@ namespace Spirit.UI
             this.ColumnMaxScore.Name = "ColumnMaxScore";
             this.ColumnMaxScore.Width = 80;
             // 
-            // ColumnMinScore
+            // ColumnPartScore
             // 
-            this.ColumnMinScore.DataPropertyName = "ItemPartScore";
-            this.ColumnMinScore.FillWeight = 80.17767F;
-            this.ColumnMinScore.HeaderText = "部分分";
-            this.ColumnMinScore.Name = "ColumnMinScore";
-            this.ColumnMinScore.Width = 80;
+            this.ColumnPartScore.DataPropertyName = "ItemPartScore";
+            this.ColumnPartScore.FillWeight = 80.17767F;
+            this.ColumnPartScore.HeaderText = "部分分";
+            this.ColumnPartScore.Name = "ColumnPartScore";
+            this.ColumnPartScore.Width = 80;
             // 
             // ColumnPoint
             // 
@@ -367,11 +367,11 @@ namespace Spirit.UI
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.DataGridViewTextBoxColumn Columnid;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnPaperType;
-        private System.Windows.Forms.DataGridViewTextBoxColumn ColumnName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn ColumnItemIndex;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnAnswer;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnAnswer2;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnMaxScore;
-        private System.Windows.Forms.DataGridViewTextBoxColumn ColumnMinScore;
+        private System.Windows.Forms.DataGridViewTextBoxColumn ColumnPartScore;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnPoint;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnSD;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColumnCount;

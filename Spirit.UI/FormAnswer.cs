@@ -107,13 +107,13 @@ namespace Spirit.UI
         {
             if (dgvData.CurrentCell.ColumnIndex == 3 || dgvData.CurrentCell.ColumnIndex == 4)
             {
-                var cell = (DataGridView)sender;
+                var grid = (DataGridView)sender;
                 if (e.Control is DataGridViewTextBoxEditingControl)
                 {
                     var tb = (DataGridViewTextBoxEditingControl)e.Control;
                     // Answers are forced to capitals because IsValidate compares them with capital
                     // letters only.
-                    if (cell.CurrentCell.OwningColumn.Name == "ColumnAnswer" || cell.CurrentCell.OwningColumn.Name == "ColumnAnswer2")
+                    if (grid.CurrentCell.OwningColumn.Name == "ColumnAnswer" || grid.CurrentCell.OwningColumn.Name == "ColumnAnswer2")
                         tb.CharacterCasing = CharacterCasing.Upper;
                     else
                         tb.CharacterCasing = CharacterCasing.Normal;
@@ -130,10 +130,10 @@ namespace Spirit.UI
             string subjectType = dgvData.Rows[e.RowIndex].Cells[8].Value.ToString();  //单、多
             string subjectValue = dgvData.Rows[e.RowIndex].Cells[3].Value.ToString();  //A卷答案
             string subjectValue2 = dgvData.Rows[e.RowIndex].Cells[4].Value.ToString();  //B卷答案
-            float subjectPoint1 = 0;
-            bool IsMaxScore = float.TryParse(dgvData.Rows[e.RowIndex].Cells[5].Value.ToString(), out subjectPoint1);  //满分
-            float subjectPoint2 = 0;
-            bool IsPartScore = float.TryParse(dgvData.Rows[e.RowIndex].Cells[6].Value.ToString(), out subjectPoint2); //部分分
+            float fullScore = 0;
+            bool IsMaxScore = float.TryParse(dgvData.Rows[e.RowIndex].Cells[5].Value.ToString(), out fullScore);  //满分
+            float partScore = 0;
+            bool IsPartScore = float.TryParse(dgvData.Rows[e.RowIndex].Cells[6].Value.ToString(), out partScore); //部分分
             // A bad score is reset to 0 and the method returns before saving, so the database only
             // receives rows that passed these checks.
             if (!IsMaxScore)
@@ -149,7 +149,7 @@ namespace Spirit.UI
                 return;
             }
             // A partial score equal to the full score is allowed.
-            if (subjectPoint2 > subjectPoint1)
+            if (partScore > fullScore)
             {
                 dgvData.Rows[e.RowIndex].Cells[6].Value = 0;
                 MessageBox.Show("部分分数值需小于等于满分", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -171,7 +171,7 @@ namespace Spirit.UI
                 MessageBox.Show("请输入正确的答案", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            settingsDal.AnswerSave(id, subjectValue, subjectValue2, subjectPoint1.ToString(), subjectPoint2.ToString());
+            settingsDal.AnswerSave(id, subjectValue, subjectValue2, fullScore.ToString(), partScore.ToString());
         }
 
         private bool IsValidate(string context, int length, bool checkLength = false)
@@ -208,8 +208,7 @@ namespace Spirit.UI
         {
             if (cbxGrade.SelectedIndex != -1)
             {
-                var subjectSource = new BindingSource(General.TeacherJions.content, null);
-                cbxSubject.DataSource = subjectSource;
+                cbxSubject.DataSource = new BindingSource(General.TeacherJions.content, null);
                 // The subject list is rebound first, then the grade's top subject is selected in
                 // it.
                 cbxSubject.SelectedValue = settingsDal.GetTopSubject(cbxGrade.SelectedValue.ToString());
@@ -221,8 +220,7 @@ namespace Spirit.UI
         {
             if (cbxSubject.SelectedIndex != -1)
             {
-                var source = General.Temp;
-                cbxCard.DataSource = source;
+                cbxCard.DataSource = General.Temp;
             }
             LoadHistorySettings();
         }
@@ -233,8 +231,7 @@ namespace Spirit.UI
             {
                 if (cbxName.SelectedIndex != -1)
                 {
-                    var source = General.Temp;
-                    cbxCard.DataSource = source;
+                    cbxCard.DataSource = General.Temp;
                 }
                 LoadHistorySettings();
             }
@@ -324,7 +321,7 @@ namespace Spirit.UI
             if (!string.IsNullOrEmpty(templateJson))
             {
                 tag = true;
-                Action error = () =>
+                Action entry = () =>
                 {
                     // One grayscale image per scanned page, in the order the pages arrived.
                     Image<Gray, byte>[] bitmaps = new Image<Gray, byte>[srcs.Length];
@@ -339,7 +336,7 @@ namespace Spirit.UI
 
                 // The recognition runs on a pool thread. Its completion is marshalled back with
                 // Invoke, because the grid may only be refreshed on the UI thread.
-                error.BeginInvoke
+                entry.BeginInvoke
                      (
                          iar => Invoke(
                                        new Action(() =>
@@ -348,7 +345,7 @@ namespace Spirit.UI
                                            // instead of being taken for success.
                                            try
                                            {
-                                               error.EndInvoke(iar);
+                                               entry.EndInvoke(iar);
                                            }
                                            catch (Exception ex)
                                            {
@@ -357,9 +354,9 @@ namespace Spirit.UI
                                            LoadHistorySettings();
                                            // Index of the last row, used to put the cursor on its
                                            // question-number cell.
-                                           int rowCount = dgvData.Rows.Count == 0 ? 0 : dgvData.Rows.Count - 1;
-                                           if (rowCount > 0)
-                                               dgvData.CurrentCell = dgvData.Rows[rowCount].Cells[2];//定位在最后一行
+                                           int lastRow = dgvData.Rows.Count == 0 ? 0 : dgvData.Rows.Count - 1;
+                                           if (lastRow > 0)
+                                               dgvData.CurrentCell = dgvData.Rows[lastRow].Cells[2];//定位在最后一行
                                            tag = false;
                                        })), null);
             }

@@ -93,8 +93,7 @@ namespace Spirit.UI
         {
             if (cbxGrade.SelectedIndex != -1)
             {
-                var subjectSource = new BindingSource(General.TeacherJions.content, null);
-                cbxSubject.DataSource = subjectSource;
+                cbxSubject.DataSource = new BindingSource(General.TeacherJions.content, null);
                 cbxSubject.SelectedValue = settingsDal.GetTopSubject(cbxGrade.SelectedValue.ToString());
             }
             LoadData();
@@ -104,8 +103,7 @@ namespace Spirit.UI
         {
             if (cbxSubject.SelectedIndex != -1)
             {
-                var source = General.Temp;
-                cbxCard.DataSource = source;
+                cbxCard.DataSource = General.Temp;
             }
             LoadData();
         }

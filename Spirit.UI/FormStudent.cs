@@ -13,8 +13,7 @@ namespace Spirit.UI
         {
             InitializeComponent();
             //绑定年级
-            var gradeSource = new BindingSource(General.TeacherJions.content, null);
-            cbxGrade.DataSource = gradeSource;
+            cbxGrade.DataSource = new BindingSource(General.TeacherJions.content, null);
             cbxGrade.SelectedIndex = 0;
             cbxGrade.DisplayMember = "year";
             cbxGrade.ValueMember = "year_id";

@@ -19,7 +19,7 @@ namespace Spirit.UI
 
 		private Panel panel2;
 
-		private Button button1;
+		private Button btnExit;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -34,7 +34,7 @@ namespace Spirit.UI
 		{
 			System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(Formain3));
 			this.panel1 = new Panel();
-			this.button1 = new Button();
+			this.btnExit = new Button();
 			this.btnsj = new Button();
 			this.btnsc = new Button();
 			this.btnset = new Button();
@@ -43,7 +43,7 @@ namespace Spirit.UI
 			this.panel1.SuspendLayout();
 			base.SuspendLayout();
 			this.panel1.BackgroundImage = (System.Drawing.Image)componentResourceManager.GetObject("panel1.BackgroundImage");
-			this.panel1.Controls.Add(this.button1);
+			this.panel1.Controls.Add(this.btnExit);
 			this.panel1.Controls.Add(this.btnsj);
 			this.panel1.Controls.Add(this.btnsc);
 			this.panel1.Controls.Add(this.btnset);
@@ -52,16 +52,16 @@ namespace Spirit.UI
 			this.panel1.Name = "panel1";
 			this.panel1.Size = new System.Drawing.Size(151, 513);
 			this.panel1.TabIndex = 1;
-			this.button1.BackColor = System.Drawing.Color.Transparent;
-			this.button1.BackgroundImage = Properties.Resources.tc_011;
-			this.button1.FlatAppearance.BorderSize = 0;
-			this.button1.FlatStyle = FlatStyle.Flat;
-			this.button1.Location = new System.Drawing.Point(8, 190);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(103, 23);
-			this.button1.TabIndex = 5;
-			this.button1.UseVisualStyleBackColor = false;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.btnExit.BackColor = System.Drawing.Color.Transparent;
+			this.btnExit.BackgroundImage = Properties.Resources.tc_011;
+			this.btnExit.FlatAppearance.BorderSize = 0;
+			this.btnExit.FlatStyle = FlatStyle.Flat;
+			this.btnExit.Location = new System.Drawing.Point(8, 190);
+			this.btnExit.Name = "btnExit";
+			this.btnExit.Size = new System.Drawing.Size(103, 23);
+			this.btnExit.TabIndex = 5;
+			this.btnExit.UseVisualStyleBackColor = false;
+			this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
 			this.btnsj.BackColor = System.Drawing.Color.Transparent;
 			this.btnsj.BackgroundImage = Properties.Resources.scsj01;
 			this.btnsj.FlatAppearance.BorderSize = 0;

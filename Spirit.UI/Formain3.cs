@@ -102,7 +102,7 @@ namespace Spirit.UI {
         /// <summary>
         /// Exit button.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e) {
+        private void btnExit_Click(object sender, EventArgs e) {
             this.Close();
         }
     }

@@ -44,14 +44,14 @@ namespace Spirit.UI.Code
             }
             // Rows per group, rounded up: 7 rows with count 3 gives 3; a count of 0 throws
             // DivideByZeroException.
-            var colunm = src.Rows.Count % count == 0 ? src.Rows.Count / count : src.Rows.Count / count + 1;
+            var rowsPerGroup = src.Rows.Count % count == 0 ? src.Rows.Count / count : src.Rows.Count / count + 1;
             // Empties src; with 7 rows and count 3, group 0 takes rows 0-2, group 1 rows 3-5,
             // group 2 row 6.
             while (src.Rows.Count > 0)
             {
                 for (var i = 0; i < count; i++)
                 {
-                    for (var j = 0; j < colunm; j++)
+                    for (var j = 0; j < rowsPerGroup; j++)
                     {
                         if (src.Rows.Count == 0)
                         {
@@ -104,8 +104,7 @@ namespace Spirit.UI.Code
             for (var i = 0; i < files.Length / length; i++)
             {
                 // Batch i holds files i*length to (i+1)*length-1.
-                var temp = files.Take((i + 1) * length).Skip(i * length).ToArray();
-                bags.Add(temp);
+                bags.Add(files.Take((i + 1) * length).Skip(i * length).ToArray());
             }
             return bags;
         }

@@ -105,27 +105,23 @@ namespace Spirit.UI.Code
         public static void BindSelectors(ComboBox cbxCard, ComboBox cbxGrade, ComboBox cbxSubject, ComboBox cbxName)
         {
             //绑定考试卡
-            var source = Temp;
-            cbxCard.DataSource = source;
+            cbxCard.DataSource = Temp;
 
             //绑定年级
-            var gradeSource = new BindingSource(TeacherJions.content, null);
-            cbxGrade.DataSource = gradeSource;
+            cbxGrade.DataSource = new BindingSource(TeacherJions.content, null);
             // Selecting index 0 expects the list to have at least one item.
             cbxGrade.SelectedIndex = 0;
             cbxGrade.DisplayMember = "year";
             cbxGrade.ValueMember = "year_id";
 
             //绑定科目
-            var subjectSource = new BindingSource(TeacherJions.content, null);
-            cbxSubject.DataSource = subjectSource;
+            cbxSubject.DataSource = new BindingSource(TeacherJions.content, null);
             cbxSubject.SelectedIndex = 0;
             cbxSubject.DisplayMember = "subject";
             cbxSubject.ValueMember = "subject_id";
 
             //绑定考场
-            var nameSource = new BindingSource(NameTestList.content, null);
-            cbxName.DataSource = nameSource;
+            cbxName.DataSource = new BindingSource(NameTestList.content, null);
             cbxName.SelectedIndex = 0;
             cbxName.DisplayMember = "name";
             cbxName.ValueMember = "test_id";
@@ -218,13 +214,12 @@ namespace Spirit.UI.Code
         }
 
         //去除dataTable重复的行
-        public static DataTable Distinct(DataTable dt, string[] filedNames)
+        public static DataTable Distinct(DataTable dt, string[] fieldNames)
         {
             DataView dv = dt.DefaultView;
             // Uses DefaultView, so any RowFilter set on dt applies; keeps only the named columns,
             // one row per distinct combination.
-            DataTable dt1 = dv.ToTable("Dist", true, filedNames);
-            return dt1;
+            return dv.ToTable("Dist", true, fieldNames);
         }
     }
 }
