@@ -14,8 +14,7 @@ namespace Spirit
             {
                 if (versionStr == null)
                 {
-                    System.Reflection.Assembly assem = System.Reflection.Assembly.GetExecutingAssembly();
-                    System.Version v = assem.GetName().Version;
+                    System.Version v = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
                     versionStr = v.Major + "." + v.Minor + "." + v.Build;
                 }
 
@@ -30,8 +29,7 @@ namespace Spirit
                 // Zero marks "not yet computed", so a 0.0.0 version is recomputed on every read.
                 if (versionInt == 0)
                 {
-                    System.Reflection.Assembly assem = System.Reflection.Assembly.GetExecutingAssembly();
-                    System.Version v = assem.GetName().Version;
+                    System.Version v = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
                     // Version 1.2.3 gives 1*100 + 2*10 + 3 = 123.
                     versionInt = v.Major * 100 + v.Minor * 10 + v.Build;
                 }

@@ -33,7 +33,7 @@ namespace Spirit
             if ((s.Length % 2 != 0)) {
                 throw new ArgumentException("Invalid input length.");
             }
-            byte[] bytes = new byte[((s.Length / 2) - 1) + 1];
+            byte[] bytes = new byte[s.Length / 2];
             for (int i = 0; i <= (s.Length - 2); i = i + 2) {
                 // High digit first: "1F" gives 1*16 + 15 = 31.
                 bytes[i / 2] = (byte)(((hexCharToByteVal(s[i]) * 16) + hexCharToByteVal(s[i + 1])));
@@ -81,7 +81,7 @@ namespace Spirit
         public static string collectLocalIpRange()
         {
             List<IpRange> usableRangeList = new List<IpRange>();
-            IpRange wifiRange;
+            IpRange chosenRange;
 
             // 收集本机的所有可用IP地址范围
             NetworkInterface[] nicList = NetworkInterface.GetAllNetworkInterfaces();
@@ -108,21 +108,21 @@ namespace Spirit
             }
 
             // 选择一个最合适的ip范围，找Wifi或者第一个
-            wifiRange = null;
+            chosenRange = null;
             if (usableRangeList.Count > 0) {
-                wifiRange = usableRangeList[0];
+                chosenRange = usableRangeList[0];
             }
 
             // Each Wi-Fi range overwrites the choice, so the last Wi-Fi range wins; without Wi-Fi
             // the first range found stays.
             foreach (IpRange range in usableRangeList) {
                 if (range.isWifi) {
-                    wifiRange = range;
+                    chosenRange = range;
                 }
             }
 
-            if (wifiRange != null) {
-                return genDefaultIp(wifiRange);
+            if (chosenRange != null) {
+                return genDefaultIp(chosenRange);
             }
 
             return "";
@@ -173,21 +173,21 @@ namespace Spirit
 
         private static string genDefaultIp(IpRange range)
         {
-            string[] parts;
-            parts = range.StartIp.Split('.');
-            string[] parts2;
-            parts2 = range.EndIp.Split('.');
+            string[] startParts;
+            startParts = range.StartIp.Split('.');
+            string[] endParts;
+            endParts = range.EndIp.Split('.');
             string ipStr;
-            if (parts[1].CompareTo(parts2[1]) == 0) {
-                if (parts[2].CompareTo(parts2[2]) == 0) {
-                    ipStr = (parts[0] + "." + parts[1] + "." + parts[2] + ".");
+            if (startParts[1].CompareTo(endParts[1]) == 0) {
+                if (startParts[2].CompareTo(endParts[2]) == 0) {
+                    ipStr = (startParts[0] + "." + startParts[1] + "." + startParts[2] + ".");
                 }
                 else {
-                    ipStr = (parts[0] + "." + parts[1] + ".");
+                    ipStr = (startParts[0] + "." + startParts[1] + ".");
                 }
             }
             else {
-                ipStr = (parts[0] + ".");
+                ipStr = (startParts[0] + ".");
             }
 
             return (ipStr);
@@ -236,7 +236,7 @@ namespace Spirit
             long dotIdx = 0;
             do
             {
-                uint part = (uint)(val % 256);
+                uint part = val % 256;
                 if (ipStr.CompareTo("") == 0) {
                     ipStr = part.ToString();
                 }
